@@ -172,8 +172,8 @@ namespace Balls
                         stateback.m_WallManager.m_Score += stateback.BonusesthisRound;
 
                         int tempint = 0;
-                        // Mode flag passed to the save: 0 for single player, 1 for any other mode.
-                        if (stateback.m_CurrentGameMode == PlayingGame.GameMode.SinglePlayer)
+                        // Mode flag passed to the save: 0 for Domination, 1 for any other mode.
+                        if (stateback.m_CurrentGameMode == GameMode.Domination)
                         {
                             tempint = 0;
                         }

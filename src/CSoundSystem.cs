@@ -308,11 +308,12 @@ namespace Balls
 
         private void PlayStartWallExpanding()
         {
+            WallExpanding.Play();
         }
 
         public void PlayEndWallExpanding()
         {
-           
+            WallExpanding.Play();
         }
         
 
@@ -354,6 +355,7 @@ namespace Balls
 
         public void PlayBallBounce()
         {
+            BallBounce.Play();
         }
         
         public void PlayWallDestroyed()

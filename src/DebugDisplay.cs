@@ -21,8 +21,13 @@ namespace Balls
            DebugStringCounter = 0;
        }
        
+       /// <summary>
+       /// Each string drawn in a frame goes on the next line down from the top left.
+       /// </summary>
        public void Draw(SpriteBatch spriteBatch, string debugInfo, bool beginDrawling)
        {
+           Draw(new Vector2(0, DebugStringCounter * font.LineSpacing), spriteBatch, debugInfo, beginDrawling);
+           DebugStringCounter++;
        }
        /// <summary>
        /// The same text is drawn twice at one position, once in white and then once in red.

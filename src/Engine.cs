@@ -263,6 +263,7 @@ namespace Balls
             FillInput(gameTime, PlayerIndex.Four, true);
 
             m_SoundSystem.Update(gameTime);
+            m_FrameCounter.Update(gameTime);
 
             m_GameStateManager.ProcessInput(this, gameTime, m_GamePaused);
             m_GameStateManager.Update(this, gameTime, m_GamePaused);
@@ -288,6 +289,12 @@ namespace Balls
             this.m_GameStateManager.Draw(this, gameTime, m_GamePaused);
             
         
+            m_SpriteBatch.End();
+
+            // A batch of its own, drawn in call order, keeps the debug lines over every screen.
+            m_SpriteBatch.Begin();
+            m_Debug.ResetFrame();
+            m_FrameCounter.Draw(gameTime, m_SpriteBatch, false, m_Debug);
             m_SpriteBatch.End();
             base.Draw(gameTime);
         }

@@ -145,7 +145,7 @@ namespace Balls
                 // balls start well inside the walls. The size vector is 1, 2 or 3 on both axes.
                 m_WallManager.Add(new Ball(new Vector2(m_Rand.Next(GameEngine.m_ScreenWidth - Border * 2 - TOLERANCEMAx * 2) + Border + TOLERANCEMAx,
                 m_Rand.Next(GameEngine.m_ScreenHeight - TopBM * 2 - TOLERANCEMAx * 2) + TopBM + TOLERANCEMAx),
-                new Vector2(m_Rand.Next(3) + 1), new Vector2(Xspeed, Yspeed), new Rectangle(0, 0, 21, 21), GameEngine.Content.Load<Texture2D>("Sprites//Ball"), Shade));
+                new Vector2(m_Rand.Next(3) + 1), new Vector2(Xspeed, Yspeed), new Rectangle(0, 0, 21, 21), GameEngine.Content.Load<Texture2D>("Sprites//Ball"), Shade, 59639));
 
             }
        }

@@ -99,7 +99,7 @@ namespace Balls
             //Load data
             PressX = GameEngine.Content.Load<Texture2D>("Sprites//PressX");
             //Create game options based on game mode.
-            if (m_CurrentGameMode == GameMode.AreaFill)
+            if (m_CurrentGameMode == GameMode.Domination)
             {
                 // The wall growth speed depends on the mode. For a mode other than these two it
                 // stays at whatever value it already had.
@@ -261,11 +261,11 @@ namespace Balls
                                 // frame drawn, which may include the walls-used penalty and so can
                                 // be negative.
                                 m_WallManager.m_Score = m_WallManager.m_Score + BonusesthisRound;
-                                // This maps the mode for the high-score save: AreaFill is 0, and
+                                // This maps the mode for the high-score save: Domination is 0, and
                                 // any other mode is 1. The pause-menu exit below passes
                                 // (int)m_CurrentGameMode instead.
                                 int e = 0;
-                                if (m_CurrentGameMode == GameMode.AreaFill)
+                                if (m_CurrentGameMode == GameMode.Domination)
                                 {
                                     e = 0;
                                 }
@@ -1365,7 +1365,7 @@ namespace Balls
 
                 xHoz = (GameEngine.m_ScreenWidth / 2) - (SUMWidth / 2);
 
-                if (m_CurrentGameMode == GameMode.AreaFill)
+                if (m_CurrentGameMode == GameMode.Domination)
                 {
                     GameEngine.m_SpriteBatch.DrawString(Debug, "Percent Filled: ", Shift + new Vector2(xHoz = xHoz + DrawPlaytop.X, DrawPlaytop.Y + DrawPlaytop.Height * pad), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
                     GameEngine.m_SpriteBatch.DrawString(Debug, "Goal: ", Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Percent Filled: " + String.Format("{0:0.00}", m_WallManager.m_FilledPercent) + "%").X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
