@@ -15,13 +15,14 @@ namespace Balls.Tests
     {
         public Engine Engine;
         public string SaveFile;
+        readonly string DataHome;
 
         public EngineFixture()
         {
             // The storage stand-in keeps its containers under XDG_DATA_HOME.
-            string dataHome = Path.Combine(Path.GetTempPath(), "balls-tests-" + Guid.NewGuid().ToString("N"));
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", dataHome);
-            SaveFile = Path.Combine(dataHome, "BallsNWalls", "HighScores.sav");
+            DataHome = Path.Combine(Path.GetTempPath(), "balls-tests-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataHome);
+            SaveFile = Path.Combine(DataHome, "BallsNWalls", "HighScores.sav");
             Engine = new Engine();
             Engine.IsFixedTimeStep = false;
             Engine.InactiveSleepTime = TimeSpan.Zero;
@@ -31,6 +32,10 @@ namespace Balls.Tests
         public void Dispose()
         {
             Engine.Dispose();
+            if (Directory.Exists(DataHome))
+            {
+                Directory.Delete(DataHome, true);
+            }
         }
     }
 
