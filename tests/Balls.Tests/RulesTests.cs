@@ -40,6 +40,18 @@ namespace Balls.Tests
             return board;
         }
 
+        /// <summary>
+        /// Runs the board until its growing wall has stopped, and one frame more.
+        /// </summary>
+        void Grow(WallManager board)
+        {
+            for (int i = 0; i < 200 && board.m_WallExtending; i++)
+            {
+                board.Update(GameMode.Domination, E, false);
+            }
+            board.Update(GameMode.Domination, E, false);
+        }
+
         Ball BallAt(float x, float y, Vector2 direction, int group)
         {
             Ball ball = new Ball(new Vector2(x, y), new Vector2(3), direction, new Rectangle(0, 0, 18, 18), E.Content.Load<Texture2D>("Sprites//Ball"), Color.White, group);
@@ -73,10 +85,7 @@ namespace Balls.Tests
             Wall wall = new Wall(new Rectangle(600, 300, 6, 18), Direction.Left, Direction.Right, 7, blank, blank, Color.Red, true, true, 9);
             Assert.True(board.Add(wall));
             Assert.False(board.Add(new Wall(new Rectangle(300, 500, 6, 18), Direction.Left, Direction.Right, 7, blank, blank, Color.Red, true, true, 10)));
-            for (int i = 0; i < 200 && board.m_WallExtending; i++)
-            {
-                board.Update(GameMode.Domination, E, false);
-            }
+            Grow(board);
             Assert.True(wall.m_LockedOne && wall.m_LockedTwo);
             // Each end overlaps the border it met by Wall.Extra, so no gap is left at the joint.
             Assert.Equal(89 - Wall.Extra, wall.m_Wall.Left);
@@ -91,11 +100,7 @@ namespace Balls.Tests
             Texture2D blank = E.Content.Load<Texture2D>("Sprites//Blank");
             board.Add(BallAt(1000, 300, Vector2.Zero, 59639));
             board.Add(new Wall(new Rectangle(291, 400, 18, 6), Direction.Up, Direction.Down, 7, blank, blank, Color.Blue, true, true, 9));
-            for (int i = 0; i < 200 && board.m_WallExtending; i++)
-            {
-                board.Update(GameMode.Domination, E, false);
-            }
-            board.Update(GameMode.Domination, E, false);
+            Grow(board);
             // Left of the wall, 202 x 520, and the wall itself, 18 x 520, over the 1102 x 520 field.
             Assert.InRange(board.m_FilledPercent, 19.5f, 20.5f);
             Assert.Equal((int)board.m_FilledPercent, board.m_Score);
@@ -104,11 +109,7 @@ namespace Balls.Tests
             split.Add(BallAt(100, 300, Vector2.Zero, 59639));
             split.Add(BallAt(1000, 300, Vector2.Zero, 59639));
             split.Add(new Wall(new Rectangle(291, 400, 18, 6), Direction.Up, Direction.Down, 7, blank, blank, Color.Blue, true, true, 9));
-            for (int i = 0; i < 200 && split.m_WallExtending; i++)
-            {
-                split.Update(GameMode.Domination, E, false);
-            }
-            split.Update(GameMode.Domination, E, false);
+            Grow(split);
             Assert.Empty(split.m_EmptyBlocks);
             Assert.InRange(split.m_FilledPercent, 1.5f, 2.0f);
         }
