@@ -703,14 +703,14 @@ namespace Balls {
             Ball BallThatIslolated = null;
             float EmptyBlockArea = 0;
             int BallCount = 0;
-            // Any ball touching any block on a side rejects the whole side. The break only leaves
-            // the inner ball loop once a second ball is seen, so the outer loop keeps counting
-            // across blocks and BallCount can go past 2.
+            // Any ball touching any block on a side rejects the whole side. A side's blocks can
+            // overlap, so a ball is counted only when it is not the ball counted last: BallCount
+            // is 1 when one ball alone touches the side, and 2 or more once another is seen.
             for (int i = 0; i < m_UpBlocks.Count; i++) {
                 for (int j = 0; j < m_Balls.Count; j++) {
                     if (m_UpBlocks[i].m_Block.Intersects(m_Balls[j].m_BoundingRect)) {
                         WallIsGood = false;
-                        BallCount++;
+                        if (m_Balls[j] != BallThatIslolated) { BallCount++; }
                         BallThatIslolated = m_Balls[j];
                         if (BallCount > 1) { break; }
                     }
@@ -744,7 +744,7 @@ namespace Balls {
                 for (int j = 0; j < m_Balls.Count; j++) {
                     if (m_DownBlocks[i].m_Block.Intersects(m_Balls[j].m_BoundingRect)) {
                         WallIsGood = false;
-                        BallCount++;
+                        if (m_Balls[j] != BallThatIslolated) { BallCount++; }
                         BallThatIslolated = m_Balls[j];
                         if (BallCount > 1) { break; }
                     }
@@ -776,7 +776,7 @@ namespace Balls {
                 for (int j = 0; j < m_Balls.Count; j++) {
                     if (m_LeftBlocks[i].m_Block.Intersects(m_Balls[j].m_BoundingRect)) {
                         WallIsGood = false;
-                        BallCount++;
+                        if (m_Balls[j] != BallThatIslolated) { BallCount++; }
                         BallThatIslolated = m_Balls[j];
                         if (BallCount > 1) { break; }
                     }
@@ -809,7 +809,7 @@ namespace Balls {
                 for (int j = 0; j < m_Balls.Count; j++) {
                     if (m_RightBlocks[i].m_Block.Intersects(m_Balls[j].m_BoundingRect)) {
                         WallIsGood = false;
-                        BallCount++;
+                        if (m_Balls[j] != BallThatIslolated) { BallCount++; }
                         BallThatIslolated = m_Balls[j];
                         if (BallCount > 1) { break; }
                     }

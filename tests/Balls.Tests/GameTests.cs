@@ -76,6 +76,28 @@ namespace Balls.Tests
         }
 
         [Fact]
+        public void BallShutAloneBesideAHalfWallIsIsolated()
+        {
+            PlayingGame game = StartGame(GameMode.Isolation, 1);
+            WallManager board = game.m_WallManager;
+            Ball ball = Assert.Single(board.m_Balls);
+            Hold(ball, 900, 292);
+            Click(1000, 300);
+            Assert.True(UpdateUntil(() => !board.m_WallExtending, 300));
+            Assert.False(board.m_Walls[4].m_ActiveOne);
+            Assert.True(board.m_Walls[4].m_LockedTwo);
+
+            // The flood right of the new wall splits at the half wall's end, and its blocks
+            // overlap around the ball.
+            Hold(ball, 700, 400);
+            RightClick();
+            Click(383, 300);
+            Assert.True(UpdateUntil(() => !board.m_WallExtending, 300));
+            Assert.Equal(1, board.m_BallsIsolated);
+            Assert.True(board.m_DrawingLevelEnd);
+        }
+
+        [Fact]
         public void BallOnAGrowingHalfCostsALifeAndAtNoLivesSpaceRestarts()
         {
             PlayingGame game = StartGame(GameMode.Domination, 1);
