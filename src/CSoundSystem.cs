@@ -28,6 +28,9 @@ namespace Balls
         private float SoundChangeDelaySTART;
         private float SoundChangeDelayTHISFRAME;
         private bool FirstHitSongChanged;
+        // The handler of the last cycling system, taken off the static event when the next
+        // system is made.
+        private static EventHandler<EventArgs> CyclingHandler;
 
         //New For Xbox 360
         public GameTime m_GameTime;
@@ -73,13 +76,15 @@ namespace Balls
             m_OnDeckCounter = -1;
             m_CycleRandom = CycleRandom;
             LoadEffects();
+            // The previous cycling system's handler is removed, so only the newest system reacts
+            // to song changes.
+            MediaPlayer.ActiveSongChanged -= CyclingHandler;
             if (m_CycleRandom == true)
             {
                 
                 GenerateSongList();
-                // Each instance adds another handler to the static MediaPlayer event and none is
-                // removed, so older systems keep reacting to song changes.
-                MediaPlayer.ActiveSongChanged += new EventHandler<EventArgs>(MediaPlayer_ActiveSongChanged);
+                CyclingHandler = new EventHandler<EventArgs>(MediaPlayer_ActiveSongChanged);
+                MediaPlayer.ActiveSongChanged += CyclingHandler;
                 Microsoft.Xna.Framework.FrameworkDispatcher.Update();
             }
         }
@@ -102,7 +107,7 @@ namespace Balls
                {
                    // This reads m_GameTime, which is null when the system was built without a
                    // GameTime and Update has not yet run.
-                   SoundChangeDelaySTART = m_GameTime.ElapsedGameTime.Milliseconds;
+                   SoundChangeDelaySTART = (float)m_GameTime.TotalGameTime.TotalMilliseconds;
                     FirstHitSongChanged = false;
                     if (MediaPlayer.State == MediaState.Stopped)
                     {
@@ -133,7 +138,7 @@ namespace Balls
                 //If the next Song Changed occurs up to 30ms after the first one, then that is the new song
                 else
                 {
-                    SoundChangeDelayTHISFRAME = m_GameTime.ElapsedGameTime.Milliseconds;
+                    SoundChangeDelayTHISFRAME = (float)m_GameTime.TotalGameTime.TotalMilliseconds;
                     if (SoundChangeDelayTHISFRAME - SoundChangeDelaySTART > 30)
                     {
                         FirstHitSongChanged = true;

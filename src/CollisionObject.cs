@@ -50,9 +50,9 @@ namespace Balls
         /// </summary>
         public void SetRotation(float rotation)
         {
-            // A rotation of 0 returns early and leaves the rotation and rotated vertices as they
-            // were.
-            if (rotation != 0)
+            // A rotation of 0 on an unrotated object returns early; the rotated vertices are then
+            // the original ones already.
+            if (rotation != 0 || m_Rotation != 0)
             {
                 m_Rotation = rotation;
                 List<Vector2> rotated = new List<Vector2>();

@@ -100,24 +100,24 @@ namespace Balls
             Texture2D m_WallLeftTexture = GameEngine.Content.Load<Texture2D>("Sprites//Blank");
 
             // The walls are 0.1% of the screen size. Below 1000 pixels wide or high, the cast
-            // truncates this to 0, so the right wall, and the bottom wall's height, become 0 or 0
-            // wide.
+            // truncates this to 0, and the 200-pixel overhang below still keeps each wall solid.
             int xBorderThickness = (int)(GameEngine.m_ScreenWidth * 0.001f);
             int yBorderThickness = (int)(GameEngine.m_ScreenHeight * 0.001f);
-            // The top and left walls reach 200 pixels past the screen edge, and every wall spans
-            // 200 past each end. A ball that moves slightly outside the screen still overlaps a
-            // wall instead of escaping.
+            // Every wall reaches 200 pixels past its screen edge, and spans 200 past each end. A
+            // ball that moves slightly outside the screen still overlaps a wall instead of
+            // escaping.
             int RoomTOLERANCEMAx = 200;//200
 
             Color dwall = new Color(0, 0, 0);
-            // This is the bottom wall. It is centred on the bottom edge, because its height is
-            // twice the thickness and it starts one thickness above the edge.
-            m_WallManager.Add(new Wall(new Rectangle((int)(-RoomTOLERANCEMAx), (int)GameEngine.m_ScreenHeight - yBorderThickness, (int)GameEngine.m_ScreenWidth + RoomTOLERANCEMAx * 2, (int)(yBorderThickness * 2)), Direction.NULL, Direction.NULL, 0, m_WallLeftTexture, m_WallLeftTexture, dwall, false, false, 0));
+            // This is the bottom wall. It runs from one thickness inside the screen down to 200
+            // below it.
+            m_WallManager.Add(new Wall(new Rectangle((int)(-RoomTOLERANCEMAx), (int)GameEngine.m_ScreenHeight - yBorderThickness, (int)GameEngine.m_ScreenWidth + RoomTOLERANCEMAx * 2, (int)(yBorderThickness + RoomTOLERANCEMAx)), Direction.NULL, Direction.NULL, 0, m_WallLeftTexture, m_WallLeftTexture, dwall, false, false, 0));
             // This is the top wall. It runs from 200 above the screen down to one thickness inside
             // it.
             m_WallManager.Add(new Wall(new Rectangle((int)(-RoomTOLERANCEMAx), -RoomTOLERANCEMAx, (int)GameEngine.m_ScreenWidth + RoomTOLERANCEMAx * 2, (int)(yBorderThickness + RoomTOLERANCEMAx)), Direction.NULL, Direction.NULL, 0, m_WallLeftTexture, m_WallLeftTexture, dwall, false, false, 0));
-            // This is the right wall, centred on the right edge like the bottom one.
-            m_WallManager.Add(new Wall(new Rectangle((int)GameEngine.m_ScreenWidth - xBorderThickness, -RoomTOLERANCEMAx, (int)(xBorderThickness * 2), (int)GameEngine.m_ScreenHeight + RoomTOLERANCEMAx * 2), Direction.NULL, Direction.NULL, 0, m_WallLeftTexture, m_WallLeftTexture, dwall, false, false, 0));
+            // This is the right wall, running from one thickness inside the screen to 200 right
+            // of it.
+            m_WallManager.Add(new Wall(new Rectangle((int)GameEngine.m_ScreenWidth - xBorderThickness, -RoomTOLERANCEMAx, (int)(xBorderThickness + RoomTOLERANCEMAx), (int)GameEngine.m_ScreenHeight + RoomTOLERANCEMAx * 2), Direction.NULL, Direction.NULL, 0, m_WallLeftTexture, m_WallLeftTexture, dwall, false, false, 0));
             // This is the left wall, running from 200 left of the screen to one thickness inside
             // it.
             m_WallManager.Add(new Wall(new Rectangle((int)(-RoomTOLERANCEMAx), -RoomTOLERANCEMAx, (int)(xBorderThickness + RoomTOLERANCEMAx), (int)GameEngine.m_ScreenHeight + RoomTOLERANCEMAx * 2), Direction.NULL, Direction.NULL, 0, m_WallLeftTexture, m_WallLeftTexture, dwall, false, false, 0));
@@ -327,8 +327,7 @@ namespace Balls
 
 
                 // B or Back on any pad, or Back or Escape on the keyboard, returns to the title
-                // screen. The keyboard keys are checked while held rather than on the press, so
-                // holding them keeps re-entering this branch.
+                // screen, on the press only, so a key still held from another screen does not.
                 if ((GameEngine.m_One_GamepadState.IsButtonDown(Buttons.B) && !GameEngine.m_One_oldGamepadState.IsButtonDown(Buttons.B)) ||
                     (GameEngine.m_One_GamepadState.IsButtonDown(Buttons.Back) && !GameEngine.m_One_oldGamepadState.IsButtonDown(Buttons.Back))
                 || (GameEngine.m_Two_GamepadState.IsButtonDown(Buttons.B) && !GameEngine.m_Two_oldGamepadState.IsButtonDown(Buttons.B))
@@ -337,7 +336,8 @@ namespace Balls
                 || (GameEngine.m_Three_GamepadState.IsButtonDown(Buttons.Back) && !GameEngine.m_Three_oldGamepadState.IsButtonDown(Buttons.Back))
                 || (GameEngine.m_Four_GamepadState.IsButtonDown(Buttons.B) && !GameEngine.m_Four_oldGamepadState.IsButtonDown(Buttons.B))
                 || (GameEngine.m_Four_GamepadState.IsButtonDown(Buttons.Back) && !GameEngine.m_Four_oldGamepadState.IsButtonDown(Buttons.Back))
-                || (GameEngine.m_KeyboardState.IsKeyDown(Keys.Back) || GameEngine.m_KeyboardState.IsKeyDown(Keys.Escape)))
+                || (GameEngine.m_KeyboardState.IsKeyDown(Keys.Back) && !GameEngine.m_oldKeyboardState.IsKeyDown(Keys.Back))
+                || (GameEngine.m_KeyboardState.IsKeyDown(Keys.Escape) && !GameEngine.m_oldKeyboardState.IsKeyDown(Keys.Escape)))
                 {
                     FirstRun = true;
                     // Returning here skips the rest of the input for this frame, once the mode has

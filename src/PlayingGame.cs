@@ -607,14 +607,15 @@ namespace Balls
                         m_Paused = false;
                         GameEngine.m_SoundSystem.PlayPause();
                     }
-                    // A restart from the menu counts toward m_TimesRepeated in the same way as a
-                    // restart after death.
+                    // A restart from the menu counts toward m_TimesRepeated and clears the walls
+                    // used in the same way as a restart after death.
                     if (m_Selection == 1)
                     {//Restart level
                         GameEngine.m_SoundSystem.PlayMenuEnter();
                         m_TimesRepeated++;
                         m_WallManager.m_Dead = false;
                         m_LevelManager.ResetLevel(m_WallManager);
+                        m_WallsUsed = 0;
                         m_Paused = false;
                         m_Selection = 0;
                     }
@@ -639,23 +640,35 @@ namespace Balls
             bool OldExtendHorizontal = ExtendHorizontal;
 
             // Each connected pad is processed in turn, so any of the four can play. Keyboard and
-            // mouse input is read inside every one of these calls.
+            // mouse presses count only in the first of these calls: after each call the previous
+            // keyboard and mouse states are set to the current ones, and they are put back after
+            // the last.
+            KeyboardState OldKeyboard = GameEngine.m_oldKeyboardState;
+            MouseState OldMouse = GameEngine.m_oldMouseState;
             if (GameEngine.m_One_GamepadState.IsConnected == true)
             {
                 ProcHelper(GameEngine, gameTime, Paused, 1, OldExtendHorizontal);
+                GameEngine.m_oldKeyboardState = GameEngine.m_KeyboardState;
+                GameEngine.m_oldMouseState = GameEngine.m_MouseState;
             }
             if (GameEngine.m_Two_GamepadState.IsConnected == true)
             {
                 ProcHelper(GameEngine, gameTime, Paused, 2, OldExtendHorizontal);
+                GameEngine.m_oldKeyboardState = GameEngine.m_KeyboardState;
+                GameEngine.m_oldMouseState = GameEngine.m_MouseState;
             }
             if (GameEngine.m_Three_GamepadState.IsConnected == true)
             {
                 ProcHelper(GameEngine, gameTime, Paused, 3, OldExtendHorizontal);
+                GameEngine.m_oldKeyboardState = GameEngine.m_KeyboardState;
+                GameEngine.m_oldMouseState = GameEngine.m_MouseState;
             }
             if (GameEngine.m_Four_GamepadState.IsConnected == true)
             {
                 ProcHelper(GameEngine, gameTime, Paused, 4, OldExtendHorizontal);
             }
+            GameEngine.m_oldKeyboardState = OldKeyboard;
+            GameEngine.m_oldMouseState = OldMouse;
 
             // With no pad connected, one call is still made so keyboard and mouse input is
             // handled.
@@ -1337,7 +1350,7 @@ namespace Balls
                 // Labels and values are drawn in separate passes that start from the same x.
                 float SUMWidth = DrawPlaytop.X + Debug.MeasureString("Level: " + m_LevelManager.m_CurrentLevel).X
                                 + Padx + Debug.MeasureString("Lives: " + m_WallManager.m_LivesLeft).X
-                                + Padx + Debug.MeasureString("Score: " + m_LevelManager.m_CurrentLevel).X
+                                + Padx + Debug.MeasureString("Score: " + m_WallManager.m_Score).X
                                 + Padx + Debug.MeasureString("Restarts: " + m_TimesRepeated).X;
 
                 xHoz = (GameEngine.m_ScreenWidth / 2) - (SUMWidth / 2);

@@ -35,7 +35,16 @@ namespace Balls
         public void Update()
         {
             for (int i = 0; i < m_Points.Count; i++)
+            {
                 m_Points[i].Update();
+                // A point whose life has run out is dropped, so it is neither moved nor drawn
+                // again.
+                if (m_Points[i].m_Active == false)
+                {
+                    m_Points.RemoveAt(i);
+                    i--;
+                }
+            }
         }
 
         public void Draw(SpriteBatch spriteBatch)

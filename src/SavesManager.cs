@@ -115,6 +115,7 @@ namespace Balls
                 return null;
             }
             string data = "";
+            StorageContainer container = null;
             try
             {
                 // The open is blocked on with WaitOne, so this call stalls the calling thread
@@ -122,7 +123,6 @@ namespace Balls
                 result = m_Device.BeginOpenContainer("BallsNWalls", null, null);
                 result.AsyncWaitHandle.WaitOne();
 
-                StorageContainer container;
                 try
                 {
                     container = m_Device.EndOpenContainer(result);
@@ -155,6 +155,12 @@ namespace Balls
             }
             catch (IOException)
             {
+                // A missing file throws here, so the open container is closed before the next
+                // open.
+                if (container != null)
+                {
+                    container.Dispose();
+                }
             }
             catch (GamerPrivilegeException)
             {

@@ -90,6 +90,7 @@ namespace Balls {
         /// Clear empties the walls, balls and fill state but not the side flood lists or lives.
         /// </summary>
         public void Clear() {
+            for (int i = 0; i < m_EmptyTextures.Count; i++) { m_EmptyTextures[i].EmptyTexture.Dispose(); }
             m_EmptyTextures = new List<emptyDrawPack>();
             m_Walls = new List<Wall>();
             m_Balls = new List<Ball>();
@@ -670,6 +671,8 @@ namespace Balls {
             //getting elements from texture drawed
             Color[] TextureData = new Color[t.Width * t.Height];
             t.GetData(TextureData);
+            t.Dispose();
+            spriteBatch.Dispose();
             int TextureArea=0;
             for (int i = 0; i < TextureData.Length; i++) {
                 if (TextureData[i].A != 0) {
@@ -942,6 +945,7 @@ namespace Balls {
                 if (!m_Walls[i].m_Active)
                 {
                     Remove(m_Walls[i]);
+                    i--;
                 }
             }
             for (int i = 0; i < m_Balls.Count; i++) {

@@ -147,7 +147,9 @@ namespace Balls.Tests
             DeleteSave();
             PlayingGame game = StartGame(GameMode.Domination, 1);
             Ball ball = game.m_WallManager.m_Balls[0];
-            Key(Keys.Escape);
+            // With two pads connected a key press still counts once.
+            GamePadState connected = new GamePadState(Vector2.Zero, Vector2.Zero, 0, 0, new Buttons[0]);
+            Frame(() => { E.m_KeyboardState = new KeyboardState(Keys.Escape); E.m_One_GamepadState = E.m_Two_GamepadState = connected; });
             Assert.True(game.m_Paused);
             Vector2 at = ball.m_Position;
             UpdateUntil(() => false, 5);
@@ -157,11 +159,13 @@ namespace Balls.Tests
             Assert.False(game.m_Paused);
             Assert.NotEqual(at, ball.m_Position);
 
+            Click(640, 400);
             Key(Keys.Escape);
             Key(Keys.Down);
             Key(Keys.Enter);
             Assert.False(game.m_Paused);
             Assert.Equal(1, game.m_TimesRepeated);
+            Assert.Equal(0, game.m_WallsUsed);
 
             Key(Keys.Escape);
             Key(Keys.Down);

@@ -33,6 +33,17 @@ namespace Balls.Tests
             Assert.True(moving.WillIntersect);
         }
 
+        [Fact]
+        public void RotationByZeroTurnsTheVerticesBack()
+        {
+            CollisionObject square = Square(0, 0, 10);
+            square.SetRotation(MathHelper.PiOver2);
+            Assert.Equal(-10, square.m_RotatedUnmovedVertices[1].X, 3);
+            square.SetRotation(0);
+            Assert.Equal(0, square.m_Rotation);
+            Assert.Equal(square.m_OriginalVertices, square.m_RotatedUnmovedVertices);
+        }
+
         WallManager EmptyBoard()
         {
             Texture2D blank = E.Content.Load<Texture2D>("Sprites//Blank");
@@ -75,6 +86,18 @@ namespace Balls.Tests
             Assert.True(bouncing.m_Position.X < 1191 - 18);
             Assert.Equal(new Vector2(1, 1), sameGroup.m_Direction);
             Assert.True(sameGroup.m_Position.X > 1191);
+        }
+
+        [Fact]
+        public void SpentScorePointsAreDropped()
+        {
+            WallManager board = EmptyBoard();
+            board.m_PointSystem.Add(new Vector2(640, 300), 10);
+            for (int i = 0; i < 50; i++)
+            {
+                board.Update(GameMode.Domination, E, false);
+            }
+            Assert.Empty(board.m_PointSystem.m_Points);
         }
 
         [Fact]

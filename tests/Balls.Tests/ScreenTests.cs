@@ -102,6 +102,14 @@ namespace Balls.Tests
             SetState(menu);
             Key(Keys.Escape);
             Assert.True(menu.FirstRun);
+
+            // A backdrop ball already part past the bottom edge bounces back.
+            Ball ball = Field<WallManager>(menu, "m_WallManager").m_Balls[0];
+            Hold(ball, 600, E.m_ScreenHeight - 5);
+            ball.m_Velocity = new Vector2(1, 3);
+            ball.m_Direction = new Vector2(1, 1);
+            UpdateUntil(() => false, 20);
+            Assert.True(ball.m_Position.Y < E.m_ScreenHeight - 5);
         }
 
         bool ExitAsked()
