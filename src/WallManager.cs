@@ -120,7 +120,7 @@ namespace Balls {
             }
             // Grow the rectangle by one pixel first, because Rectangle.Intersects treats
             // edge-touching rectangles as apart; a new wall laid flush against another wall or a
-            // filled block is then refused. The size is restored on line 133 before the wall is
+            // filled block is then refused. The size is restored below before the wall is
             // stored.
             wall.m_Wall.Width += 1;
             wall.m_Wall.Height += 1;
@@ -160,10 +160,10 @@ namespace Balls {
         }
         /// <summary>
         /// Bounces a ball off a wall, then checks whether the ball cut a growing half of that wall.
-        /// The bounce sound plays only when PrayThisBitch is true; the wall-destroyed sound always
+        /// The bounce sound plays only when PlayBounceSound is true; the wall-destroyed sound always
         /// plays.
         /// </summary>
-        void CheckWallBallCollision(Wall wall, Ball ball,Engine GameEngine,bool PrayThisBitch) {
+        void CheckWallBallCollision(Wall wall, Ball ball,Engine GameEngine,bool PlayBounceSound) {
             // Objects in the same collision group never interact.
             if (wall.m_CollisionObject.m_CollisionGroup == ball.m_CollisionObject.m_CollisionGroup)
                 return;
@@ -192,7 +192,7 @@ namespace Balls {
                         // frame. Zero stays zero.
                         if (SendQuant > 0) { SendQuant++; } if (SendQuant < 0) { SendQuant--; }
                         ball.m_Position.X -= SendQuant;
-                        if(PrayThisBitch)
+                        if(PlayBounceSound)
                         GameEngine.m_SoundSystem.PlayBallBounce();
                         WallCollisionCreated = false;
                         break;
@@ -213,7 +213,7 @@ namespace Balls {
                             float SendQuant = mvt.Y;
                             if (SendQuant > 0) { SendQuant++; } if (SendQuant < 0) { SendQuant--; }
                             ball.m_Position.Y -= SendQuant;
-                            if(PrayThisBitch)
+                            if(PlayBounceSound)
                             GameEngine.m_SoundSystem.PlayBallBounce();
                             WallCollisionCreated = false;
                             break;
@@ -606,8 +606,8 @@ namespace Balls {
                         float DownEndX = DownBlock.m_Block.X + DownBlock.m_Block.Width;
                         if (Walls[i].m_DirectionOne == Direction.Left) {
                             if (DownStartX < Walls[i].m_Wall.X + Walls[i].m_Wall.Width && Walls[i].m_Wall.X + Walls[i].m_Wall.Width < DownEndX) {
-                                Rectangle NewFloodRightRectRect = new Rectangle(Walls[i].m_Wall.X+Walls[i].m_Wall.Width,Walls[i].m_Wall.Y+Walls[i].m_Wall.Height,DownBlock.m_Block.X + DownBlock.m_Block.Width - (Walls[i].m_Wall.X + Walls[i].m_Wall.Width),0);
-                                FloodArea(NewFloodRightRectRect, InitialFloodDirection);
+                                Rectangle NewFloodRightRect = new Rectangle(Walls[i].m_Wall.X+Walls[i].m_Wall.Width,Walls[i].m_Wall.Y+Walls[i].m_Wall.Height,DownBlock.m_Block.X + DownBlock.m_Block.Width - (Walls[i].m_Wall.X + Walls[i].m_Wall.Width),0);
+                                FloodArea(NewFloodRightRect, InitialFloodDirection);
                             }
                             if (DownStartX<Walls[i].m_Wall.X && Walls[i].m_Wall.X < DownEndX) {
                                 // In this case the left split seed is offset down by the blocking
@@ -859,7 +859,7 @@ namespace Balls {
         /// Runs wall-to-wall collisions for growing walls first, then every wall against every
         /// ball. Walls therefore lock before balls can cut them in the same frame.
         /// </summary>
-        void CheckAllCollision(Engine GameEngine,bool PrayThisBitch) {
+        void CheckAllCollision(Engine GameEngine,bool PlayBounceSound) {
             for (int i = 0; i < m_Walls.Count; i++)
             {
                 if (m_Walls[i].m_ExtendingOne || m_Walls[i].m_ExtendingTwo)
@@ -906,7 +906,7 @@ namespace Balls {
             }
             for (int i = 0; i < m_Walls.Count; i++) {
                 for (int j = 0; j < m_Balls.Count; j++) {                    
-                    CheckWallBallCollision(m_Walls[i],m_Balls[j],GameEngine,PrayThisBitch);
+                    CheckWallBallCollision(m_Walls[i],m_Balls[j],GameEngine,PlayBounceSound);
                 }
                 
             }
@@ -916,7 +916,7 @@ namespace Balls {
         /// Runs one frame: the death check, collisions, wall and ball movement, fill percentage,
         /// score and the win state. Each sound plays only on the frame its state first turns true.
         /// </summary>
-        public void Update(GameMode CurrentGameMode,Engine GameEngine,bool PrayThisBitch) {
+        public void Update(GameMode CurrentGameMode,Engine GameEngine,bool PlayBounceSound) {
             // m_Dead is never cleared here or in Clear, so once lives reach zero the level stays
             // lost.
             if (m_LivesLeft <= 0){
@@ -927,7 +927,7 @@ namespace Balls {
             }
             DeadLastFrame = m_Dead;
             float TotalWallArea = 0;
-            CheckAllCollision(GameEngine,PrayThisBitch);
+            CheckAllCollision(GameEngine,PlayBounceSound);
             for (int i = 0; i < m_Walls.Count; i++)
             {
                 m_Walls[i].Update();
