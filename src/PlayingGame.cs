@@ -3,7 +3,6 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Content;
-using Balls;
 using System.Collections.Generic;
 using System;
 
@@ -264,19 +263,19 @@ namespace Balls
                                 // This maps the mode for the high-score save: Domination is 0, and
                                 // any other mode is 1. The pause-menu exit below passes
                                 // (int)m_CurrentGameMode instead.
-                                int e = 0;
+                                int Mode = 0;
                                 if (m_CurrentGameMode == GameMode.Domination)
                                 {
-                                    e = 0;
+                                    Mode = 0;
                                 }
                                 else
                                 {//Default is isolation
-                                    e = 1;
+                                    Mode = 1;
                                 }
 
                                 GameEngine.m_SoundSystem.PlayNextLevelOrRestartSound();
 
-                                GameEngine.m_SaveSystem.SaveHighScores(GameEngine, GameEngine.m_SessionID, m_LevelManager.m_CurrentLevel, m_TimesRepeated, m_WallManager.m_Score, e, GameEngine.m_MASTERINDEXNUMBER);
+                                GameEngine.m_SaveSystem.SaveHighScores(GameEngine, GameEngine.m_SessionID, m_LevelManager.m_CurrentLevel, m_TimesRepeated, m_WallManager.m_Score, Mode, GameEngine.m_MASTERINDEXNUMBER);
                             }
                         }
                         // Returning here stops the same Start press from reaching the pause check
@@ -315,16 +314,16 @@ namespace Balls
             if ((m_Paused == false) && (m_WallManager.m_Dead == false) && (DisplayFinnalBonusesMode == false))
             {//We are not paused and walls are not dead and we have not finished stat cycle and displaying it
 
-                Vector2 Xpos = m_localGamepadState.ThumbSticks.Left;
-                Vector2 YPos = m_localGamepadState.ThumbSticks.Right;
+                Vector2 LeftStick = m_localGamepadState.ThumbSticks.Left;
+                Vector2 RightStick = m_localGamepadState.ThumbSticks.Right;
                 // The Y axis of the stick points up, but screen Y grows downward, so it is
                 // flipped. Only the left stick moves the cursor, at up to 8 pixels per frame.
-                Xpos.Y = Xpos.Y * -1;
-                YPos.Y = YPos.Y * -1;
+                LeftStick.Y = LeftStick.Y * -1;
+                RightStick.Y = RightStick.Y * -1;
 
 
-                m_XboxCursorPosition.X = m_XboxCursorPosition.X + (Xpos.X * 8);
-                m_XboxCursorPosition.Y = m_XboxCursorPosition.Y + (Xpos.Y * 8);
+                m_XboxCursorPosition.X = m_XboxCursorPosition.X + (LeftStick.X * 8);
+                m_XboxCursorPosition.Y = m_XboxCursorPosition.Y + (LeftStick.Y * 8);
 
 
                 // This is the same 7% margin that DrawBorder uses, plus 7.5% of the height for the
@@ -400,10 +399,10 @@ namespace Balls
                     m_Paused = true;
                 }
 
-                GamePadButtons butt = m_localGamepadState.Buttons;
+                GamePadButtons PadButtons = m_localGamepadState.Buttons;
                 // The big button pauses while it is held, with no edge check and without the pause
                 // sound.
-                if (butt.BigButton == ButtonState.Pressed)
+                if (PadButtons.BigButton == ButtonState.Pressed)
                 {
                     m_Paused = true;
                 }
@@ -685,7 +684,7 @@ namespace Balls
             //Shift the image down a little first
             int Vert = (int)(GameEngine.m_ScreenHeight * 0.15f);
 
-            GameEngine.m_SpriteBatch.Draw(PressX, new Vector2(GameEngine.m_ScreenWidth / 2 - PressX.Bounds.Width / 2, Vert), new Rectangle(PressX.Bounds.X, PressX.Bounds.Y, PressX.Bounds.Width, PressX.Bounds.Height), Color.White, 0, Vector2.Zero, 0.96f, SpriteEffects.None, 1);
+            GameEngine.m_SpriteBatch.Draw(PressX, new Vector2(GameEngine.m_ScreenWidth / 2 - PressX.Bounds.Width / 2, Vert), PressX.Bounds, Color.White, 0, Vector2.Zero, 0.96f, SpriteEffects.None, 1);
         }
         public void DrawLevelStart(Engine GameEngine, Vector2 Shift, Color Col, float Layer)
         {//Draws the message "Level x" in the middle of the state at the start of the level
@@ -707,15 +706,15 @@ namespace Balls
                 }
                 Color Colu = Col;
 
-                int blah = (LevelStartedCounter - 70);
-                PosforLevel.X = PosforLevel.X + (blah * blah);
+                int FramesPastStart = (LevelStartedCounter - 70);
+                PosforLevel.X = PosforLevel.X + (FramesPastStart * FramesPastStart);
                 GameEngine.m_SpriteBatch.DrawString(Debug, "Level " + m_LevelManager.m_CurrentLevel, Shift + PosforLevel, Colu, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
 
                 // The first subtraction returns the title to centre and the second moves it the
                 // same distance the other way. The two copies therefore mirror each other.
-                PosforLevel.X = PosforLevel.X - (blah * blah);
+                PosforLevel.X = PosforLevel.X - (FramesPastStart * FramesPastStart);
 
-                PosforLevel.X = PosforLevel.X - (blah * blah);
+                PosforLevel.X = PosforLevel.X - (FramesPastStart * FramesPastStart);
 
                 GameEngine.m_SpriteBatch.DrawString(Debug, "Level " + m_LevelManager.m_CurrentLevel, Shift + PosforLevel, Colu, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
             }
@@ -844,7 +843,7 @@ namespace Balls
                 int Textx = m_WidthBuffer + (int)((GameEngine.m_ScreenWidth - (m_WidthBuffer * 2)) * 0.06f);
                 int Texty = drawAty + (int)((GameEngine.m_ScreenHeight - (m_HeightBuffer * 2)) * 0.06f);
 
-                GameEngine.m_SpriteBatch.Draw(tex, new Rectangle(drawAtx, drawAty, x, y), new Rectangle(tex.Bounds.X, tex.Bounds.Y, tex.Bounds.Width, tex.Bounds.Height), new Color(0, 0, 0, 200), 0, new Vector2(0, 0), SpriteEffects.None, 0.97f);
+                GameEngine.m_SpriteBatch.Draw(tex, new Rectangle(drawAtx, drawAty, x, y), tex.Bounds, new Color(0, 0, 0, 200), 0, new Vector2(0, 0), SpriteEffects.None, 0.97f);
 
                 //Draw text line
                 Color ColorForTextLine = new Color(55, 55, 55, 150);
@@ -897,7 +896,7 @@ namespace Balls
         /// </summary>
         void DrawBackGround(Engine GameEngine)
         {
-            Texture2D White = GameEngine.Content.Load<Texture2D>("Sprites//Tile (1)");
+            Texture2D Tile = GameEngine.Content.Load<Texture2D>("Sprites//Tile (1)");
 
             //Draw the backdrop
             int a, b;
@@ -906,7 +905,7 @@ namespace Balls
             {
                 for (b = 0; b < 15; b++)
                 {
-                    GameEngine.m_SpriteBatch.Draw(White, new Rectangle(a * White.Width, b * White.Height, White.Width, White.Height), new Rectangle(0, 0, White.Width, White.Height), Color.White, 0, Vector2.Zero, SpriteEffects.None, 0.0f);
+                    GameEngine.m_SpriteBatch.Draw(Tile, new Rectangle(a * Tile.Width, b * Tile.Height, Tile.Width, Tile.Height), new Rectangle(0, 0, Tile.Width, Tile.Height), Color.White, 0, Vector2.Zero, SpriteEffects.None, 0.0f);
                 }
             }
 
@@ -948,18 +947,18 @@ namespace Balls
             Color BorderColor = Color.Black;
 
             //Top Peices
-            GameEngine.m_SpriteBatch.Draw(BorderTop, new Rectangle(m_WidthBuffer, m_HeightBuffer - BorderThickness, GameEngine.m_ScreenWidth - m_WidthBuffer * 2, BorderThickness), new Rectangle(BorderTop.Bounds.X, BorderTop.Bounds.Y, BorderTop.Bounds.Width, BorderTop.Bounds.Height), BorderColor, 0, new Vector2(0, 0), SpriteEffects.None, 0.95f);
-            GameEngine.m_SpriteBatch.Draw(BorderTopLeft, new Rectangle(m_WidthBuffer - BorderThickness, m_HeightBuffer - BorderThickness, BorderThickness, BorderThickness), new Rectangle(BorderTopLeft.Bounds.X, BorderTopLeft.Bounds.Y, BorderTopLeft.Bounds.Width, BorderTopLeft.Bounds.Height), BorderColor, 0, new Vector2(0, 0), SpriteEffects.None, 0.95f);
-            GameEngine.m_SpriteBatch.Draw(BorderTopRight, new Rectangle(GameEngine.m_ScreenWidth - m_WidthBuffer, m_HeightBuffer - BorderThickness, BorderThickness, BorderThickness), new Rectangle(BorderTopRight.Bounds.X, BorderTopRight.Bounds.Y, BorderTopRight.Bounds.Width, BorderTopRight.Bounds.Height), BorderColor, 0, new Vector2(0, 0), SpriteEffects.None, 0.95f);
+            GameEngine.m_SpriteBatch.Draw(BorderTop, new Rectangle(m_WidthBuffer, m_HeightBuffer - BorderThickness, GameEngine.m_ScreenWidth - m_WidthBuffer * 2, BorderThickness), BorderTop.Bounds, BorderColor, 0, new Vector2(0, 0), SpriteEffects.None, 0.95f);
+            GameEngine.m_SpriteBatch.Draw(BorderTopLeft, new Rectangle(m_WidthBuffer - BorderThickness, m_HeightBuffer - BorderThickness, BorderThickness, BorderThickness), BorderTopLeft.Bounds, BorderColor, 0, new Vector2(0, 0), SpriteEffects.None, 0.95f);
+            GameEngine.m_SpriteBatch.Draw(BorderTopRight, new Rectangle(GameEngine.m_ScreenWidth - m_WidthBuffer, m_HeightBuffer - BorderThickness, BorderThickness, BorderThickness), BorderTopRight.Bounds, BorderColor, 0, new Vector2(0, 0), SpriteEffects.None, 0.95f);
 
             //Side Pieces
-            GameEngine.m_SpriteBatch.Draw(BorderLeft, new Rectangle(m_WidthBuffer - BorderThickness, m_HeightBuffer, BorderThickness, GameEngine.m_ScreenHeight - m_HeightBuffer * 2), new Rectangle(BorderLeft.Bounds.X, BorderLeft.Bounds.Y, BorderLeft.Bounds.Width, BorderLeft.Bounds.Height), BorderColor, 0, new Vector2(0, 0), SpriteEffects.None, 0.95f);
-            GameEngine.m_SpriteBatch.Draw(BorderRight, new Rectangle(GameEngine.m_ScreenWidth - m_WidthBuffer, m_HeightBuffer, BorderThickness, GameEngine.m_ScreenHeight - m_HeightBuffer * 2), new Rectangle(BorderRight.Bounds.X, BorderRight.Bounds.Y, BorderRight.Bounds.Width, BorderRight.Bounds.Height), BorderColor, 0, new Vector2(0, 0), SpriteEffects.None, 0.95f);
+            GameEngine.m_SpriteBatch.Draw(BorderLeft, new Rectangle(m_WidthBuffer - BorderThickness, m_HeightBuffer, BorderThickness, GameEngine.m_ScreenHeight - m_HeightBuffer * 2), BorderLeft.Bounds, BorderColor, 0, new Vector2(0, 0), SpriteEffects.None, 0.95f);
+            GameEngine.m_SpriteBatch.Draw(BorderRight, new Rectangle(GameEngine.m_ScreenWidth - m_WidthBuffer, m_HeightBuffer, BorderThickness, GameEngine.m_ScreenHeight - m_HeightBuffer * 2), BorderRight.Bounds, BorderColor, 0, new Vector2(0, 0), SpriteEffects.None, 0.95f);
 
             //Bottom Pieces
-            GameEngine.m_SpriteBatch.Draw(BorderBottom, new Rectangle(m_WidthBuffer, GameEngine.m_ScreenHeight - m_HeightBuffer, GameEngine.m_ScreenWidth - m_WidthBuffer * 2, BorderThickness), new Rectangle(BorderBottom.Bounds.X, BorderBottom.Bounds.Y, BorderBottom.Bounds.Width, BorderBottom.Bounds.Height), BorderColor, 0, new Vector2(0, 0), SpriteEffects.None, 0.95f);
-            GameEngine.m_SpriteBatch.Draw(BorderBottomLeft, new Rectangle(m_WidthBuffer - BorderThickness, GameEngine.m_ScreenHeight - m_HeightBuffer, BorderThickness, BorderThickness), new Rectangle(BorderBottomLeft.Bounds.X, BorderBottomLeft.Bounds.Y, BorderBottomLeft.Bounds.Width, BorderBottomLeft.Bounds.Height), BorderColor, 0, new Vector2(0, 0), SpriteEffects.None, 0.95f);
-            GameEngine.m_SpriteBatch.Draw(BorderBottomRight, new Rectangle(GameEngine.m_ScreenWidth - m_WidthBuffer, GameEngine.m_ScreenHeight - m_HeightBuffer, BorderThickness, BorderThickness), new Rectangle(BorderBottomRight.Bounds.X, BorderBottomRight.Bounds.Y, BorderBottomRight.Bounds.Width, BorderBottomRight.Bounds.Height), BorderColor, 0, new Vector2(0, 0), SpriteEffects.None, 0.95f);
+            GameEngine.m_SpriteBatch.Draw(BorderBottom, new Rectangle(m_WidthBuffer, GameEngine.m_ScreenHeight - m_HeightBuffer, GameEngine.m_ScreenWidth - m_WidthBuffer * 2, BorderThickness), BorderBottom.Bounds, BorderColor, 0, new Vector2(0, 0), SpriteEffects.None, 0.95f);
+            GameEngine.m_SpriteBatch.Draw(BorderBottomLeft, new Rectangle(m_WidthBuffer - BorderThickness, GameEngine.m_ScreenHeight - m_HeightBuffer, BorderThickness, BorderThickness), BorderBottomLeft.Bounds, BorderColor, 0, new Vector2(0, 0), SpriteEffects.None, 0.95f);
+            GameEngine.m_SpriteBatch.Draw(BorderBottomRight, new Rectangle(GameEngine.m_ScreenWidth - m_WidthBuffer, GameEngine.m_ScreenHeight - m_HeightBuffer, BorderThickness, BorderThickness), BorderBottomRight.Bounds, BorderColor, 0, new Vector2(0, 0), SpriteEffects.None, 0.95f);
         }
 
         /// <summary>
@@ -972,18 +971,18 @@ namespace Balls
             if (DisplayFinnalBonusesMode == true)
             {//Draw Bonies
                 //The string on the right side of the screen
-                float blah = 0.35f;
-                float Right = 1 - blah;
+                float Fraction = 0.35f;
+                float Right = 1 - Fraction;
 
                 float width = (GameEngine.m_ScreenWidth * Right) / 2;
-                float WidthBuffer = GameEngine.m_ScreenWidth * blah;
+                float WidthBuffer = GameEngine.m_ScreenWidth * Fraction;
 
-                blah = 0.8f;
-                Right = 1 - blah;
+                Fraction = 0.8f;
+                Right = 1 - Fraction;
                 float HeightBuffer = GameEngine.m_ScreenHeight * Right;
 
-                blah = 0.6f;
-                float HeightAllocated = GameEngine.m_ScreenHeight * blah;
+                Fraction = 0.6f;
+                float HeightAllocated = GameEngine.m_ScreenHeight * Fraction;
                 Rectangle StringDrawR = new Rectangle((int)width, (int)HeightBuffer, (int)WidthBuffer, (int)HeightAllocated);
 
                 float pad = 0.05f;
@@ -1005,17 +1004,17 @@ namespace Balls
                 // and valued further down.
                 AllYForBox.Add(Debug.MeasureString("Score: " + m_WallManager.m_Score));
 
-                int YourLevel = m_LevelManager.m_CurrentLevel * 15;
-                AllYForBox.Add(Debug.MeasureString("Level Bonus: " + YourLevel));
+                int Bonus = m_LevelManager.m_CurrentLevel * 15;
+                AllYForBox.Add(Debug.MeasureString("Level Bonus: " + Bonus));
 
-                YourLevel = m_LevelManager.m_CurrentLevel * 15;
-                AllYForBox.Add(Debug.MeasureString("Life Bonus: " + YourLevel));
+                Bonus = m_LevelManager.m_CurrentLevel * 15;
+                AllYForBox.Add(Debug.MeasureString("Life Bonus: " + Bonus));
 
-                YourLevel = (int)((float)m_WallManager.m_BallsIsolated * 40);
-                AllYForBox.Add(Debug.MeasureString("Isolation Bonus: " + YourLevel));
+                Bonus = m_WallManager.m_BallsIsolated * 40;
+                AllYForBox.Add(Debug.MeasureString("Isolation Bonus: " + Bonus));
 
-                YourLevel = (int)m_WallManager.m_FilledPercent * 3;
-                AllYForBox.Add(Debug.MeasureString("Percent Filled Bonus: " + YourLevel));
+                Bonus = (int)m_WallManager.m_FilledPercent * 3;
+                AllYForBox.Add(Debug.MeasureString("Percent Filled Bonus: " + Bonus));
 
                 //-10 for player using walls
                 int WallPenalty = m_WallsUsed * 10;
@@ -1110,13 +1109,13 @@ namespace Balls
 
                     }
 
-                    YourLevel = m_LevelManager.m_CurrentLevel * 15;
+                    Bonus = m_LevelManager.m_CurrentLevel * 15;
 
-                    Total = Total + YourLevel;
+                    Total = Total + Bonus;
                     float XforHoriz = StringDrawR.X;
                     if (DrawNumbers == true)
                     {
-                        GameEngine.m_SpriteBatch.DrawString(Debug, "Level Bonus: " + YourLevel, Shift + new Vector2(XforHoriz, yHoz = yHoz + (Debug.MeasureString("Score: 123456789").Y + xHoz)), BonusCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                        GameEngine.m_SpriteBatch.DrawString(Debug, "Level Bonus: " + Bonus, Shift + new Vector2(XforHoriz, yHoz = yHoz + (Debug.MeasureString("Score: 123456789").Y + xHoz)), BonusCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
                     }
                     else
                     {
@@ -1137,14 +1136,14 @@ namespace Balls
 
                     }
 
-                    YourLevel = m_WallManager.m_LivesLeft * 50;
-                    Total = Total + YourLevel;
+                    Bonus = m_WallManager.m_LivesLeft * 50;
+                    Total = Total + Bonus;
 
                     float XforHoriz = StringDrawR.X;
 
                     if (DrawNumbers == true)
                     {
-                        GameEngine.m_SpriteBatch.DrawString(Debug, "Life Bonus: " + YourLevel, Shift + new Vector2(XforHoriz, yHoz = yHoz + (Debug.MeasureString("Score: 123456789").Y + xHoz)), BonusCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                        GameEngine.m_SpriteBatch.DrawString(Debug, "Life Bonus: " + Bonus, Shift + new Vector2(XforHoriz, yHoz = yHoz + (Debug.MeasureString("Score: 123456789").Y + xHoz)), BonusCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
                     }
                     else
                     {
@@ -1165,13 +1164,13 @@ namespace Balls
 
                     }
 
-                    YourLevel = m_WallManager.m_BallsIsolated * 40;
-                    Total = Total + YourLevel;
+                    Bonus = m_WallManager.m_BallsIsolated * 40;
+                    Total = Total + Bonus;
 
                     float XforHoriz = StringDrawR.X;
                     if (DrawNumbers == true)
                     {
-                        GameEngine.m_SpriteBatch.DrawString(Debug, "Isolation Bonus: " + YourLevel, Shift + new Vector2(XforHoriz, yHoz = yHoz + (Debug.MeasureString("Score: 123456789").Y + xHoz)), BonusCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                        GameEngine.m_SpriteBatch.DrawString(Debug, "Isolation Bonus: " + Bonus, Shift + new Vector2(XforHoriz, yHoz = yHoz + (Debug.MeasureString("Score: 123456789").Y + xHoz)), BonusCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
                     }
                     else
                     {
@@ -1192,12 +1191,12 @@ namespace Balls
 
                     }
 
-                    YourLevel = (int)m_WallManager.m_FilledPercent * 3;
-                    Total = Total + YourLevel;
+                    Bonus = (int)m_WallManager.m_FilledPercent * 3;
+                    Total = Total + Bonus;
                     float XforHoriz = StringDrawR.X;
                     if (DrawNumbers == true)
                     {
-                        GameEngine.m_SpriteBatch.DrawString(Debug, "Percent Filled Bonus: " + YourLevel, Shift + new Vector2(XforHoriz, yHoz = yHoz + (Debug.MeasureString("Score: 123456789").Y + xHoz)), BonusCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                        GameEngine.m_SpriteBatch.DrawString(Debug, "Percent Filled Bonus: " + Bonus, Shift + new Vector2(XforHoriz, yHoz = yHoz + (Debug.MeasureString("Score: 123456789").Y + xHoz)), BonusCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
                     }
                     else
                     {
@@ -1334,7 +1333,7 @@ namespace Balls
 
                 float pad = 0.05f;
 
-                Rectangle DrawPlaytop = new Rectangle(0, GameEngine.m_ScreenHeight - m_HeightBuffer + 25, GameEngine.m_ScreenWidth - m_WidthBuffer * 2, (int)((float)m_HeightBuffer * 0.6f));
+                Rectangle DrawPlaytop = new Rectangle(0, GameEngine.m_ScreenHeight - m_HeightBuffer + 25, GameEngine.m_ScreenWidth - m_WidthBuffer * 2, (int)(m_HeightBuffer * 0.6f));
 
                 Rectangle DrawPlaybottom = new Rectangle(0, m_HeightBuffer - 25 - (int)Debug.MeasureString("Score: " + m_WallManager.m_Score).Y, GameEngine.m_ScreenWidth - m_WidthBuffer * 2, 25 + (int)Debug.MeasureString("Score: " + m_WallManager.m_Score).Y);
 
@@ -1344,8 +1343,8 @@ namespace Balls
                 int Padx = 60;
 
                 //Goal shown in area fill mode
-                int Paddidng = 80;
-                int Row2 = m_WallManager.m_Balls.Count;
+                int DominationGoal = 80;
+                int IsolationGoal = m_WallManager.m_Balls.Count;
                 // The first row is centred on its measured width, with 60 pixels between items.
                 // Labels and values are drawn in separate passes that start from the same x.
                 float SUMWidth = DrawPlaytop.X + Debug.MeasureString("Level: " + m_LevelManager.m_CurrentLevel).X
@@ -1372,7 +1371,7 @@ namespace Balls
                 //Display Second line
                 Padx = 25;
                 SUMWidth = DrawPlaytop.X + Debug.MeasureString("Percent Filled: " + String.Format("{0:0.00}", m_WallManager.m_FilledPercent) + "%").X
-                                + Padx + Debug.MeasureString("Goal: " + Paddidng).X
+                                + Padx + Debug.MeasureString("Goal: " + DominationGoal).X
                                 + Padx + Debug.MeasureString("Walls Used: " + m_WallsUsed).X
                                 + Padx + Debug.MeasureString("Balls Isolated: " + m_WallManager.m_BallsIsolated).X;
 
@@ -1382,30 +1381,30 @@ namespace Balls
                 {
                     GameEngine.m_SpriteBatch.DrawString(Debug, "Percent Filled: ", Shift + new Vector2(xHoz = xHoz + DrawPlaytop.X, DrawPlaytop.Y + DrawPlaytop.Height * pad), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
                     GameEngine.m_SpriteBatch.DrawString(Debug, "Goal: ", Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Percent Filled: " + String.Format("{0:0.00}", m_WallManager.m_FilledPercent) + "%").X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
-                    GameEngine.m_SpriteBatch.DrawString(Debug, "Walls Used: ", Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Goal: " + Paddidng).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                    GameEngine.m_SpriteBatch.DrawString(Debug, "Walls Used: ", Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Goal: " + DominationGoal).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
                     GameEngine.m_SpriteBatch.DrawString(Debug, "Balls Isolated: ", Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Walls Used: " + m_WallsUsed).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
 
 
                     xHoz = (GameEngine.m_ScreenWidth / 2) - (SUMWidth / 2);
 
                     GameEngine.m_SpriteBatch.DrawString(Debug, "Percent Filled: " + String.Format("{0:0.00}", m_WallManager.m_FilledPercent) + "%", Shift + new Vector2(xHoz = xHoz + DrawPlaytop.X, DrawPlaytop.Y + DrawPlaytop.Height * pad), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
-                    GameEngine.m_SpriteBatch.DrawString(Debug, "Goal: " + Paddidng, Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Percent Filled: " + String.Format("{0:0.00}", m_WallManager.m_FilledPercent) + "%").X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
-                    GameEngine.m_SpriteBatch.DrawString(Debug, "Walls Used: " + m_WallsUsed, Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Goal: " + Paddidng).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
+                    GameEngine.m_SpriteBatch.DrawString(Debug, "Goal: " + DominationGoal, Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Percent Filled: " + String.Format("{0:0.00}", m_WallManager.m_FilledPercent) + "%").X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
+                    GameEngine.m_SpriteBatch.DrawString(Debug, "Walls Used: " + m_WallsUsed, Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Goal: " + DominationGoal).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
                     GameEngine.m_SpriteBatch.DrawString(Debug, "Balls Isolated: " + m_WallManager.m_BallsIsolated, Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Walls Used: " + m_WallsUsed).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
                 }
                 else
                 {
                     GameEngine.m_SpriteBatch.DrawString(Debug, "Balls Isolated: ", Shift + new Vector2(xHoz = xHoz + DrawPlaytop.X, DrawPlaytop.Y + DrawPlaytop.Height * pad), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
                     GameEngine.m_SpriteBatch.DrawString(Debug, "Goal: ", Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Balls Isolated: " + m_WallManager.m_BallsIsolated).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
-                    GameEngine.m_SpriteBatch.DrawString(Debug, "Walls Used: ", Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Goal: " + Row2).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                    GameEngine.m_SpriteBatch.DrawString(Debug, "Walls Used: ", Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Goal: " + IsolationGoal).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
                     GameEngine.m_SpriteBatch.DrawString(Debug, "Percent Filled: ", Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Walls Used: " + m_WallsUsed).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
 
 
                     xHoz = (GameEngine.m_ScreenWidth / 2) - (SUMWidth / 2);
 
                     GameEngine.m_SpriteBatch.DrawString(Debug, "Balls Isolated: " + m_WallManager.m_BallsIsolated, Shift + new Vector2(xHoz = xHoz + DrawPlaytop.X, DrawPlaytop.Y + DrawPlaytop.Height * pad), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
-                    GameEngine.m_SpriteBatch.DrawString(Debug, "Goal: " + Row2, Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Balls Isolated: " + m_WallManager.m_BallsIsolated).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
-                    GameEngine.m_SpriteBatch.DrawString(Debug, "Walls Used: " + m_WallsUsed, Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Goal: " + Row2).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
+                    GameEngine.m_SpriteBatch.DrawString(Debug, "Goal: " + IsolationGoal, Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Balls Isolated: " + m_WallManager.m_BallsIsolated).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
+                    GameEngine.m_SpriteBatch.DrawString(Debug, "Walls Used: " + m_WallsUsed, Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Goal: " + IsolationGoal).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
                     GameEngine.m_SpriteBatch.DrawString(Debug, "Percent Filled: " + String.Format("{0:0.00}", m_WallManager.m_FilledPercent) + "%", Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Walls Used: " + m_WallsUsed).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
                 }
 
