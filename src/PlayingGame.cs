@@ -689,9 +689,9 @@ namespace Balls
         public void DrawLevelStart(Engine GameEngine, Vector2 Shift, Color Col, float Layer)
         {//Draws the message "Level x" in the middle of the state at the start of the level
             Vector2 StringLen;
-            SpriteFont Debug = GameEngine.Content.Load<SpriteFont>("Fonts//LevelFont");
+            SpriteFont Font = GameEngine.Content.Load<SpriteFont>("Fonts//LevelFont");
 
-            StringLen = Debug.MeasureString("Level " + m_LevelManager.m_CurrentLevel);
+            StringLen = Font.MeasureString("Level " + m_LevelManager.m_CurrentLevel);
             Vector2 PosforLevel = new Vector2((GameEngine.m_ScreenWidth / 2) - StringLen.X / 2, (GameEngine.m_ScreenHeight / 2) - StringLen.Y / 2);
 
             // For the first 70 draw frames the title sits centred. After that, two copies move
@@ -708,7 +708,7 @@ namespace Balls
 
                 int FramesPastStart = (LevelStartedCounter - 70);
                 PosforLevel.X = PosforLevel.X + (FramesPastStart * FramesPastStart);
-                GameEngine.m_SpriteBatch.DrawString(Debug, "Level " + m_LevelManager.m_CurrentLevel, Shift + PosforLevel, Colu, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                GameEngine.m_SpriteBatch.DrawString(Font, "Level " + m_LevelManager.m_CurrentLevel, Shift + PosforLevel, Colu, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
 
                 // The first subtraction returns the title to centre and the second moves it the
                 // same distance the other way. The two copies therefore mirror each other.
@@ -716,11 +716,11 @@ namespace Balls
 
                 PosforLevel.X = PosforLevel.X - (FramesPastStart * FramesPastStart);
 
-                GameEngine.m_SpriteBatch.DrawString(Debug, "Level " + m_LevelManager.m_CurrentLevel, Shift + PosforLevel, Colu, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                GameEngine.m_SpriteBatch.DrawString(Font, "Level " + m_LevelManager.m_CurrentLevel, Shift + PosforLevel, Colu, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
             }
             else
             {
-                GameEngine.m_SpriteBatch.DrawString(Debug, "Level " + m_LevelManager.m_CurrentLevel, Shift + PosforLevel, Col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                GameEngine.m_SpriteBatch.DrawString(Font, "Level " + m_LevelManager.m_CurrentLevel, Shift + PosforLevel, Col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
             }
         }
         //Handles drawing the game timem Paused
@@ -850,20 +850,20 @@ namespace Balls
                 //Draw Text shadow
                 Color ShadowForText = Color.Black;
                 Color HilightColor = Color.Yellow;
-                SpriteFont Debug = GameEngine.Content.Load<SpriteFont>("Fonts//PauseFont");
-                GameEngine.m_SpriteBatch.DrawString(Debug, "Resume Game", new Vector2(Textx - 1, Texty - 1), ShadowForText, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, 0.98f);
-                GameEngine.m_SpriteBatch.DrawString(Debug, "Restart Level", new Vector2(Textx - 1, Texty + 60 - 1), ShadowForText, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, 0.98f);
-                GameEngine.m_SpriteBatch.DrawString(Debug, "Exit Game", new Vector2(Textx - 1, Texty + 120 - 1), ShadowForText, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, 0.98f);
+                SpriteFont Font = GameEngine.Content.Load<SpriteFont>("Fonts//PauseFont");
+                GameEngine.m_SpriteBatch.DrawString(Font, "Resume Game", new Vector2(Textx - 1, Texty - 1), ShadowForText, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, 0.98f);
+                GameEngine.m_SpriteBatch.DrawString(Font, "Restart Level", new Vector2(Textx - 1, Texty + 60 - 1), ShadowForText, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, 0.98f);
+                GameEngine.m_SpriteBatch.DrawString(Font, "Exit Game", new Vector2(Textx - 1, Texty + 120 - 1), ShadowForText, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, 0.98f);
 
                 //Draw main test
-                GameEngine.m_SpriteBatch.DrawString(Debug, "Resume Game", new Vector2(Textx, Texty), ColorForTextLine, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, 0.99f);
-                GameEngine.m_SpriteBatch.DrawString(Debug, "Restart Level", new Vector2(Textx, Texty + 60), ColorForTextLine, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, 0.99f);
-                GameEngine.m_SpriteBatch.DrawString(Debug, "Exit Game", new Vector2(Textx, Texty + 120), ColorForTextLine, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, 0.99f);
+                GameEngine.m_SpriteBatch.DrawString(Font, "Resume Game", new Vector2(Textx, Texty), ColorForTextLine, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, 0.99f);
+                GameEngine.m_SpriteBatch.DrawString(Font, "Restart Level", new Vector2(Textx, Texty + 60), ColorForTextLine, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, 0.99f);
+                GameEngine.m_SpriteBatch.DrawString(Font, "Exit Game", new Vector2(Textx, Texty + 120), ColorForTextLine, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, 0.99f);
 
                 //Draw Hilight
-                GameEngine.m_SpriteBatch.DrawString(Debug, "Resume Game", new Vector2(Textx - 2, Texty - 2), HilightColor, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, 0.99f);
-                GameEngine.m_SpriteBatch.DrawString(Debug, "Restart Level", new Vector2(Textx - 2, Texty + 60), HilightColor, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, 0.99f);
-                GameEngine.m_SpriteBatch.DrawString(Debug, "Exit Game", new Vector2(Textx - 2, Texty - 2 + 120), HilightColor, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, 0.99f);
+                GameEngine.m_SpriteBatch.DrawString(Font, "Resume Game", new Vector2(Textx - 2, Texty - 2), HilightColor, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, 0.99f);
+                GameEngine.m_SpriteBatch.DrawString(Font, "Restart Level", new Vector2(Textx - 2, Texty + 60), HilightColor, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, 0.99f);
+                GameEngine.m_SpriteBatch.DrawString(Font, "Exit Game", new Vector2(Textx - 2, Texty - 2 + 120), HilightColor, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, 0.99f);
 
                 //Draw Hilight for selection thing
                 if (m_Selection == 0)
@@ -871,21 +871,21 @@ namespace Balls
                     GameEngine.m_SpriteBatch.Draw(tex, new Rectangle(Textx, Texty, 450, 60), new Rectangle(Textx, Texty, 450, 60), new Color(200, 0, 0, 25), 0, new Vector2(0, 0), SpriteEffects.None, 0.9999f);
 
                     //Draw Text shadow
-                    GameEngine.m_SpriteBatch.DrawString(Debug, "Resume Game", new Vector2(Textx - 1, Texty - 1), ShadowForText, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, 1f);
+                    GameEngine.m_SpriteBatch.DrawString(Font, "Resume Game", new Vector2(Textx - 1, Texty - 1), ShadowForText, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, 1f);
                 }
                 if (m_Selection == 1)
                 {
                     GameEngine.m_SpriteBatch.Draw(tex, new Rectangle(Textx, Texty + 60, 450, 60), new Rectangle(Textx, Texty + 60, 450, 60), new Color(200, 0, 0, 25), 0, new Vector2(0, 0), SpriteEffects.None, 0.9999f);
 
                     //Draw Text shadow
-                    GameEngine.m_SpriteBatch.DrawString(Debug, "Restart Level", new Vector2(Textx - 1, Texty + 60 - 1), ShadowForText, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, 1f);
+                    GameEngine.m_SpriteBatch.DrawString(Font, "Restart Level", new Vector2(Textx - 1, Texty + 60 - 1), ShadowForText, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, 1f);
                 }
                 if (m_Selection == 2)
                 {
                     GameEngine.m_SpriteBatch.Draw(tex, new Rectangle(Textx, Texty + 120, 450, 60), new Rectangle(Textx, Texty + 120, 450, 60), new Color(200, 0, 0, 25), 0, new Vector2(0, 0), SpriteEffects.None, 0.9999f);
 
                     //Draw Text shadow
-                    GameEngine.m_SpriteBatch.DrawString(Debug, "Exit Game", new Vector2(Textx - 1, Texty + 120 - 1), ShadowForText, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, 1f);
+                    GameEngine.m_SpriteBatch.DrawString(Font, "Exit Game", new Vector2(Textx - 1, Texty + 120 - 1), ShadowForText, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, 1f);
                 }
             }
         }
@@ -986,7 +986,7 @@ namespace Balls
                 Rectangle StringDrawR = new Rectangle((int)width, (int)HeightBuffer, (int)WidthBuffer, (int)HeightAllocated);
 
                 float pad = 0.05f;
-                SpriteFont Debug = GameEngine.Content.Load<SpriteFont>("Fonts//StatContinue");
+                SpriteFont Font = GameEngine.Content.Load<SpriteFont>("Fonts//StatContinue");
 
                 float yHoz = 0;
                 float xHoz = 2;
@@ -1002,26 +1002,26 @@ namespace Balls
 
                 // These measurements only size the backing box. The rows themselves are positioned
                 // and valued further down.
-                AllYForBox.Add(Debug.MeasureString("Score: " + m_WallManager.m_Score));
+                AllYForBox.Add(Font.MeasureString("Score: " + m_WallManager.m_Score));
 
                 int Bonus = m_LevelManager.m_CurrentLevel * 15;
-                AllYForBox.Add(Debug.MeasureString("Level Bonus: " + Bonus));
+                AllYForBox.Add(Font.MeasureString("Level Bonus: " + Bonus));
 
                 Bonus = m_LevelManager.m_CurrentLevel * 15;
-                AllYForBox.Add(Debug.MeasureString("Life Bonus: " + Bonus));
+                AllYForBox.Add(Font.MeasureString("Life Bonus: " + Bonus));
 
                 Bonus = m_WallManager.m_BallsIsolated * 40;
-                AllYForBox.Add(Debug.MeasureString("Isolation Bonus: " + Bonus));
+                AllYForBox.Add(Font.MeasureString("Isolation Bonus: " + Bonus));
 
                 Bonus = (int)m_WallManager.m_FilledPercent * 3;
-                AllYForBox.Add(Debug.MeasureString("Percent Filled Bonus: " + Bonus));
+                AllYForBox.Add(Font.MeasureString("Percent Filled Bonus: " + Bonus));
 
                 //-10 for player using walls
                 int WallPenalty = m_WallsUsed * 10;
-                AllYForBox.Add(Debug.MeasureString("Walls Used Penalty: " + WallPenalty));
+                AllYForBox.Add(Font.MeasureString("Walls Used Penalty: " + WallPenalty));
 
                 //Add in the final part
-                AllYForBox.Add(Debug.MeasureString("Final Score: " + m_WallManager.m_Score));
+                AllYForBox.Add(Font.MeasureString("Final Score: " + m_WallManager.m_Score));
 
                 //Step 1:  Find the maxx and the sum of y
                 float maxX = 0;
@@ -1064,7 +1064,7 @@ namespace Balls
                 GameEngine.m_SpriteBatch.Draw(GameEngine.Content.Load<Texture2D>("Sprites//Blank"), new Rectangle(StringDrawR.X, StringDrawR.Y, StringDrawR.Width, StringDrawR.Height), new Rectangle(StringDrawR.X, StringDrawR.Y, StringDrawR.Width, StringDrawR.Height), new Color(0, 0, 0, 90), 0, new Vector2(0, 0), SpriteEffects.None, 0.92f);
 
                 //Take the center x and substract the amount of bytes needed for percent filed bonus cause that's the longest string to center it
-                StringDrawR.X = StringDrawR.X + (StringDrawR.Width - (int)Debug.MeasureString("Percent Filled Bonus: " + Percent).X) / 2;
+                StringDrawR.X = StringDrawR.X + (StringDrawR.Width - (int)Font.MeasureString("Percent Filled Bonus: " + Percent).X) / 2;
 
 
 
@@ -1087,11 +1087,11 @@ namespace Balls
                     {
                         // The first row starts 5% of the box height below its top. Each later row
                         // adds one line height of "Score: 123456789" plus 2 pixels.
-                        GameEngine.m_SpriteBatch.DrawString(Debug, "Score: " + m_WallManager.m_Score, Shift + new Vector2(XforHoriz, yHoz = yHoz + (StringDrawR.Y + StringDrawR.Height * pad)), TotalsCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                        GameEngine.m_SpriteBatch.DrawString(Font, "Score: " + m_WallManager.m_Score, Shift + new Vector2(XforHoriz, yHoz = yHoz + (StringDrawR.Y + StringDrawR.Height * pad)), TotalsCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
                     }
                     else
                     {
-                        GameEngine.m_SpriteBatch.DrawString(Debug, "Score: ", Shift + new Vector2(XforHoriz, yHoz = yHoz + (StringDrawR.Y + StringDrawR.Height * pad)), TotalsCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                        GameEngine.m_SpriteBatch.DrawString(Font, "Score: ", Shift + new Vector2(XforHoriz, yHoz = yHoz + (StringDrawR.Y + StringDrawR.Height * pad)), TotalsCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
                     }
 
                 }
@@ -1115,11 +1115,11 @@ namespace Balls
                     float XforHoriz = StringDrawR.X;
                     if (DrawNumbers == true)
                     {
-                        GameEngine.m_SpriteBatch.DrawString(Debug, "Level Bonus: " + Bonus, Shift + new Vector2(XforHoriz, yHoz = yHoz + (Debug.MeasureString("Score: 123456789").Y + xHoz)), BonusCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                        GameEngine.m_SpriteBatch.DrawString(Font, "Level Bonus: " + Bonus, Shift + new Vector2(XforHoriz, yHoz = yHoz + (Font.MeasureString("Score: 123456789").Y + xHoz)), BonusCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
                     }
                     else
                     {
-                        GameEngine.m_SpriteBatch.DrawString(Debug, "Level Bonus: ", Shift + new Vector2(XforHoriz, yHoz = yHoz + (Debug.MeasureString("Score: 123456789").Y + xHoz)), BonusCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                        GameEngine.m_SpriteBatch.DrawString(Font, "Level Bonus: ", Shift + new Vector2(XforHoriz, yHoz = yHoz + (Font.MeasureString("Score: 123456789").Y + xHoz)), BonusCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
                     }
                 }
 
@@ -1143,11 +1143,11 @@ namespace Balls
 
                     if (DrawNumbers == true)
                     {
-                        GameEngine.m_SpriteBatch.DrawString(Debug, "Life Bonus: " + Bonus, Shift + new Vector2(XforHoriz, yHoz = yHoz + (Debug.MeasureString("Score: 123456789").Y + xHoz)), BonusCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                        GameEngine.m_SpriteBatch.DrawString(Font, "Life Bonus: " + Bonus, Shift + new Vector2(XforHoriz, yHoz = yHoz + (Font.MeasureString("Score: 123456789").Y + xHoz)), BonusCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
                     }
                     else
                     {
-                        GameEngine.m_SpriteBatch.DrawString(Debug, "Life Bonus: ", Shift + new Vector2(XforHoriz, yHoz = yHoz + (Debug.MeasureString("Score: 123456789").Y + xHoz)), BonusCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                        GameEngine.m_SpriteBatch.DrawString(Font, "Life Bonus: ", Shift + new Vector2(XforHoriz, yHoz = yHoz + (Font.MeasureString("Score: 123456789").Y + xHoz)), BonusCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
                     }
                 }
 
@@ -1170,11 +1170,11 @@ namespace Balls
                     float XforHoriz = StringDrawR.X;
                     if (DrawNumbers == true)
                     {
-                        GameEngine.m_SpriteBatch.DrawString(Debug, "Isolation Bonus: " + Bonus, Shift + new Vector2(XforHoriz, yHoz = yHoz + (Debug.MeasureString("Score: 123456789").Y + xHoz)), BonusCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                        GameEngine.m_SpriteBatch.DrawString(Font, "Isolation Bonus: " + Bonus, Shift + new Vector2(XforHoriz, yHoz = yHoz + (Font.MeasureString("Score: 123456789").Y + xHoz)), BonusCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
                     }
                     else
                     {
-                        GameEngine.m_SpriteBatch.DrawString(Debug, "Isolation Bonus: ", Shift + new Vector2(XforHoriz, yHoz = yHoz + (Debug.MeasureString("Score: 123456789").Y + xHoz)), BonusCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                        GameEngine.m_SpriteBatch.DrawString(Font, "Isolation Bonus: ", Shift + new Vector2(XforHoriz, yHoz = yHoz + (Font.MeasureString("Score: 123456789").Y + xHoz)), BonusCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
                     }
                 }
 
@@ -1196,11 +1196,11 @@ namespace Balls
                     float XforHoriz = StringDrawR.X;
                     if (DrawNumbers == true)
                     {
-                        GameEngine.m_SpriteBatch.DrawString(Debug, "Percent Filled Bonus: " + Bonus, Shift + new Vector2(XforHoriz, yHoz = yHoz + (Debug.MeasureString("Score: 123456789").Y + xHoz)), BonusCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                        GameEngine.m_SpriteBatch.DrawString(Font, "Percent Filled Bonus: " + Bonus, Shift + new Vector2(XforHoriz, yHoz = yHoz + (Font.MeasureString("Score: 123456789").Y + xHoz)), BonusCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
                     }
                     else
                     {
-                        GameEngine.m_SpriteBatch.DrawString(Debug, "Percent Filled Bonus: ", Shift + new Vector2(XforHoriz, yHoz = yHoz + (Debug.MeasureString("Score: 123456789").Y + xHoz)), BonusCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                        GameEngine.m_SpriteBatch.DrawString(Font, "Percent Filled Bonus: ", Shift + new Vector2(XforHoriz, yHoz = yHoz + (Font.MeasureString("Score: 123456789").Y + xHoz)), BonusCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
                     }
                 }
 
@@ -1224,11 +1224,11 @@ namespace Balls
                     float XforHoriz = StringDrawR.X;
                     if (DrawNumbers == true)
                     {
-                        GameEngine.m_SpriteBatch.DrawString(Debug, "Walls Used Penalty: " + WINC, Shift + new Vector2(XforHoriz, yHoz = yHoz + (Debug.MeasureString("Score: 123456789").Y + xHoz)), PenCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                        GameEngine.m_SpriteBatch.DrawString(Font, "Walls Used Penalty: " + WINC, Shift + new Vector2(XforHoriz, yHoz = yHoz + (Font.MeasureString("Score: 123456789").Y + xHoz)), PenCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
                     }
                     else
                     {
-                        GameEngine.m_SpriteBatch.DrawString(Debug, "Walls Used Penalty: ", Shift + new Vector2(XforHoriz, yHoz = yHoz + (Debug.MeasureString("Score: 123456789").Y + xHoz)), PenCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                        GameEngine.m_SpriteBatch.DrawString(Font, "Walls Used Penalty: ", Shift + new Vector2(XforHoriz, yHoz = yHoz + (Font.MeasureString("Score: 123456789").Y + xHoz)), PenCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
                     }
                 }
 
@@ -1255,11 +1255,11 @@ namespace Balls
                     {
                         // The final score shown is the current score plus this frame's Total. The
                         // same Total is stored in BonusesthisRound and added on continue.
-                        GameEngine.m_SpriteBatch.DrawString(Debug, "Final Score: " + (m_WallManager.m_Score + Total), Shift + new Vector2(XforHoriz, yHoz = yHoz + (Debug.MeasureString("Score: 123456789").Y + xHoz + ExtraSpace)), TotalsCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                        GameEngine.m_SpriteBatch.DrawString(Font, "Final Score: " + (m_WallManager.m_Score + Total), Shift + new Vector2(XforHoriz, yHoz = yHoz + (Font.MeasureString("Score: 123456789").Y + xHoz + ExtraSpace)), TotalsCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
                     }
                     else
                     {
-                        GameEngine.m_SpriteBatch.DrawString(Debug, "Final Score: ", Shift + new Vector2(XforHoriz, yHoz = yHoz + (Debug.MeasureString("Score: 123456789").Y + xHoz + ExtraSpace)), TotalsCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                        GameEngine.m_SpriteBatch.DrawString(Font, "Final Score: ", Shift + new Vector2(XforHoriz, yHoz = yHoz + (Font.MeasureString("Score: 123456789").Y + xHoz + ExtraSpace)), TotalsCol, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
                     }
                 }
 
@@ -1284,22 +1284,22 @@ namespace Balls
                         if ((GameEngine.m_One_GamepadState.IsConnected == true || GameEngine.m_Two_GamepadState.IsConnected == true || GameEngine.m_Three_GamepadState.IsConnected == true || GameEngine.m_Four_GamepadState.IsConnected == true))
                         {
                             //Continue with start on xbox 360
-                            GameEngine.m_SpriteBatch.DrawString(Debug, "Press Start to Continue", Shift + new Vector2(XforHoriz, yHoz = yHoz + (Debug.MeasureString("Score: 123456789").Y + xHoz + Padpx)), new Color(0, 0, 0, 100), 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                            GameEngine.m_SpriteBatch.DrawString(Font, "Press Start to Continue", Shift + new Vector2(XforHoriz, yHoz = yHoz + (Font.MeasureString("Score: 123456789").Y + xHoz + Padpx)), new Color(0, 0, 0, 100), 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
 
                             Shift.X = Shift.X - 1;
                             Shift.Y = Shift.Y - 1;
 
-                            GameEngine.m_SpriteBatch.DrawString(Debug, "Press Start to Continue", Shift + new Vector2(XforHoriz, yHoz), new Color(200, 0, 0, 255), 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.001f);
+                            GameEngine.m_SpriteBatch.DrawString(Font, "Press Start to Continue", Shift + new Vector2(XforHoriz, yHoz), new Color(200, 0, 0, 255), 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.001f);
                         }
                         else
                         {
                             //Continue with space on windows with keyboard etc
-                            GameEngine.m_SpriteBatch.DrawString(Debug, "Press Space to Continue", Shift + new Vector2(XforHoriz, yHoz = yHoz + (Debug.MeasureString("Score: 123456789").Y + xHoz +  Padpx)), new Color(0, 0, 0, 100), 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                            GameEngine.m_SpriteBatch.DrawString(Font, "Press Space to Continue", Shift + new Vector2(XforHoriz, yHoz = yHoz + (Font.MeasureString("Score: 123456789").Y + xHoz +  Padpx)), new Color(0, 0, 0, 100), 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
 
                             Shift.X = Shift.X - 1;
                             Shift.Y = Shift.Y - 1;
 
-                            GameEngine.m_SpriteBatch.DrawString(Debug, "Press Space to Continue", Shift + new Vector2(XforHoriz, yHoz), new Color(200, 0, 0, 255), 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.001f);
+                            GameEngine.m_SpriteBatch.DrawString(Font, "Press Space to Continue", Shift + new Vector2(XforHoriz, yHoz), new Color(200, 0, 0, 255), 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.001f);
                         }
                     }
                 }
@@ -1328,14 +1328,14 @@ namespace Balls
 
                 m_HeightBuffer = m_HeightBuffer + (int)(GameEngine.m_ScreenHeight * m_HeightAllocatedForStats);
 
-                SpriteFont Debug = GameEngine.Content.Load<SpriteFont>("Fonts//StatPlay");
+                SpriteFont Font = GameEngine.Content.Load<SpriteFont>("Fonts//StatPlay");
 
 
                 float pad = 0.05f;
 
                 Rectangle DrawPlaytop = new Rectangle(0, GameEngine.m_ScreenHeight - m_HeightBuffer + 25, GameEngine.m_ScreenWidth - m_WidthBuffer * 2, (int)(m_HeightBuffer * 0.6f));
 
-                Rectangle DrawPlaybottom = new Rectangle(0, m_HeightBuffer - 25 - (int)Debug.MeasureString("Score: " + m_WallManager.m_Score).Y, GameEngine.m_ScreenWidth - m_WidthBuffer * 2, 25 + (int)Debug.MeasureString("Score: " + m_WallManager.m_Score).Y);
+                Rectangle DrawPlaybottom = new Rectangle(0, m_HeightBuffer - 25 - (int)Font.MeasureString("Score: " + m_WallManager.m_Score).Y, GameEngine.m_ScreenWidth - m_WidthBuffer * 2, 25 + (int)Font.MeasureString("Score: " + m_WallManager.m_Score).Y);
 
                 float xHoz = 0;
 
@@ -1347,65 +1347,65 @@ namespace Balls
                 int IsolationGoal = m_WallManager.m_Balls.Count;
                 // The first row is centred on its measured width, with 60 pixels between items.
                 // Labels and values are drawn in separate passes that start from the same x.
-                float SUMWidth = DrawPlaytop.X + Debug.MeasureString("Level: " + m_LevelManager.m_CurrentLevel).X
-                                + Padx + Debug.MeasureString("Lives: " + m_WallManager.m_LivesLeft).X
-                                + Padx + Debug.MeasureString("Score: " + m_WallManager.m_Score).X
-                                + Padx + Debug.MeasureString("Restarts: " + m_TimesRepeated).X;
+                float SUMWidth = DrawPlaytop.X + Font.MeasureString("Level: " + m_LevelManager.m_CurrentLevel).X
+                                + Padx + Font.MeasureString("Lives: " + m_WallManager.m_LivesLeft).X
+                                + Padx + Font.MeasureString("Score: " + m_WallManager.m_Score).X
+                                + Padx + Font.MeasureString("Restarts: " + m_TimesRepeated).X;
 
                 xHoz = (GameEngine.m_ScreenWidth / 2) - (SUMWidth / 2);
 
                 //Shadow does not do the padding
-                GameEngine.m_SpriteBatch.DrawString(Debug, "Level: ", Shift + new Vector2(xHoz = xHoz + DrawPlaytop.X, DrawPlaybottom.Y), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
-                GameEngine.m_SpriteBatch.DrawString(Debug, "Lives: ", Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Level: " + m_LevelManager.m_CurrentLevel).X + Padx), DrawPlaybottom.Y), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
-                GameEngine.m_SpriteBatch.DrawString(Debug, "Restarts: ", Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Lives: " + m_WallManager.m_LivesLeft).X + Padx), DrawPlaybottom.Y), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
-                GameEngine.m_SpriteBatch.DrawString(Debug, "Score: ", Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Restarts: " + m_TimesRepeated).X + Padx), DrawPlaybottom.Y), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                GameEngine.m_SpriteBatch.DrawString(Font, "Level: ", Shift + new Vector2(xHoz = xHoz + DrawPlaytop.X, DrawPlaybottom.Y), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                GameEngine.m_SpriteBatch.DrawString(Font, "Lives: ", Shift + new Vector2(xHoz = xHoz + (Font.MeasureString("Level: " + m_LevelManager.m_CurrentLevel).X + Padx), DrawPlaybottom.Y), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                GameEngine.m_SpriteBatch.DrawString(Font, "Restarts: ", Shift + new Vector2(xHoz = xHoz + (Font.MeasureString("Lives: " + m_WallManager.m_LivesLeft).X + Padx), DrawPlaybottom.Y), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                GameEngine.m_SpriteBatch.DrawString(Font, "Score: ", Shift + new Vector2(xHoz = xHoz + (Font.MeasureString("Restarts: " + m_TimesRepeated).X + Padx), DrawPlaybottom.Y), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
 
                 xHoz = (GameEngine.m_ScreenWidth / 2) - (SUMWidth / 2);
 
                 //Shadow does not do the padding
-                GameEngine.m_SpriteBatch.DrawString(Debug, "Level: " + m_LevelManager.m_CurrentLevel, Shift + new Vector2(xHoz = xHoz + DrawPlaytop.X, DrawPlaybottom.Y), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
-                GameEngine.m_SpriteBatch.DrawString(Debug, "Lives: " + m_WallManager.m_LivesLeft, Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Level: " + m_LevelManager.m_CurrentLevel).X + Padx), DrawPlaybottom.Y), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
-                GameEngine.m_SpriteBatch.DrawString(Debug, "Restarts: " + m_TimesRepeated, Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Lives: " + m_WallManager.m_LivesLeft).X + Padx), DrawPlaybottom.Y), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
-                GameEngine.m_SpriteBatch.DrawString(Debug, "Score: " + m_WallManager.m_Score, Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Restarts: " + m_TimesRepeated).X + Padx), DrawPlaybottom.Y), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
+                GameEngine.m_SpriteBatch.DrawString(Font, "Level: " + m_LevelManager.m_CurrentLevel, Shift + new Vector2(xHoz = xHoz + DrawPlaytop.X, DrawPlaybottom.Y), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
+                GameEngine.m_SpriteBatch.DrawString(Font, "Lives: " + m_WallManager.m_LivesLeft, Shift + new Vector2(xHoz = xHoz + (Font.MeasureString("Level: " + m_LevelManager.m_CurrentLevel).X + Padx), DrawPlaybottom.Y), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
+                GameEngine.m_SpriteBatch.DrawString(Font, "Restarts: " + m_TimesRepeated, Shift + new Vector2(xHoz = xHoz + (Font.MeasureString("Lives: " + m_WallManager.m_LivesLeft).X + Padx), DrawPlaybottom.Y), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
+                GameEngine.m_SpriteBatch.DrawString(Font, "Score: " + m_WallManager.m_Score, Shift + new Vector2(xHoz = xHoz + (Font.MeasureString("Restarts: " + m_TimesRepeated).X + Padx), DrawPlaybottom.Y), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
 
                 //Display Second line
                 Padx = 25;
-                SUMWidth = DrawPlaytop.X + Debug.MeasureString("Percent Filled: " + String.Format("{0:0.00}", m_WallManager.m_FilledPercent) + "%").X
-                                + Padx + Debug.MeasureString("Goal: " + DominationGoal).X
-                                + Padx + Debug.MeasureString("Walls Used: " + m_WallsUsed).X
-                                + Padx + Debug.MeasureString("Balls Isolated: " + m_WallManager.m_BallsIsolated).X;
+                SUMWidth = DrawPlaytop.X + Font.MeasureString("Percent Filled: " + String.Format("{0:0.00}", m_WallManager.m_FilledPercent) + "%").X
+                                + Padx + Font.MeasureString("Goal: " + DominationGoal).X
+                                + Padx + Font.MeasureString("Walls Used: " + m_WallsUsed).X
+                                + Padx + Font.MeasureString("Balls Isolated: " + m_WallManager.m_BallsIsolated).X;
 
                 xHoz = (GameEngine.m_ScreenWidth / 2) - (SUMWidth / 2);
 
                 if (m_CurrentGameMode == GameMode.Domination)
                 {
-                    GameEngine.m_SpriteBatch.DrawString(Debug, "Percent Filled: ", Shift + new Vector2(xHoz = xHoz + DrawPlaytop.X, DrawPlaytop.Y + DrawPlaytop.Height * pad), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
-                    GameEngine.m_SpriteBatch.DrawString(Debug, "Goal: ", Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Percent Filled: " + String.Format("{0:0.00}", m_WallManager.m_FilledPercent) + "%").X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
-                    GameEngine.m_SpriteBatch.DrawString(Debug, "Walls Used: ", Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Goal: " + DominationGoal).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
-                    GameEngine.m_SpriteBatch.DrawString(Debug, "Balls Isolated: ", Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Walls Used: " + m_WallsUsed).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                    GameEngine.m_SpriteBatch.DrawString(Font, "Percent Filled: ", Shift + new Vector2(xHoz = xHoz + DrawPlaytop.X, DrawPlaytop.Y + DrawPlaytop.Height * pad), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                    GameEngine.m_SpriteBatch.DrawString(Font, "Goal: ", Shift + new Vector2(xHoz = xHoz + (Font.MeasureString("Percent Filled: " + String.Format("{0:0.00}", m_WallManager.m_FilledPercent) + "%").X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                    GameEngine.m_SpriteBatch.DrawString(Font, "Walls Used: ", Shift + new Vector2(xHoz = xHoz + (Font.MeasureString("Goal: " + DominationGoal).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                    GameEngine.m_SpriteBatch.DrawString(Font, "Balls Isolated: ", Shift + new Vector2(xHoz = xHoz + (Font.MeasureString("Walls Used: " + m_WallsUsed).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
 
 
                     xHoz = (GameEngine.m_ScreenWidth / 2) - (SUMWidth / 2);
 
-                    GameEngine.m_SpriteBatch.DrawString(Debug, "Percent Filled: " + String.Format("{0:0.00}", m_WallManager.m_FilledPercent) + "%", Shift + new Vector2(xHoz = xHoz + DrawPlaytop.X, DrawPlaytop.Y + DrawPlaytop.Height * pad), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
-                    GameEngine.m_SpriteBatch.DrawString(Debug, "Goal: " + DominationGoal, Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Percent Filled: " + String.Format("{0:0.00}", m_WallManager.m_FilledPercent) + "%").X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
-                    GameEngine.m_SpriteBatch.DrawString(Debug, "Walls Used: " + m_WallsUsed, Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Goal: " + DominationGoal).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
-                    GameEngine.m_SpriteBatch.DrawString(Debug, "Balls Isolated: " + m_WallManager.m_BallsIsolated, Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Walls Used: " + m_WallsUsed).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
+                    GameEngine.m_SpriteBatch.DrawString(Font, "Percent Filled: " + String.Format("{0:0.00}", m_WallManager.m_FilledPercent) + "%", Shift + new Vector2(xHoz = xHoz + DrawPlaytop.X, DrawPlaytop.Y + DrawPlaytop.Height * pad), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
+                    GameEngine.m_SpriteBatch.DrawString(Font, "Goal: " + DominationGoal, Shift + new Vector2(xHoz = xHoz + (Font.MeasureString("Percent Filled: " + String.Format("{0:0.00}", m_WallManager.m_FilledPercent) + "%").X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
+                    GameEngine.m_SpriteBatch.DrawString(Font, "Walls Used: " + m_WallsUsed, Shift + new Vector2(xHoz = xHoz + (Font.MeasureString("Goal: " + DominationGoal).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
+                    GameEngine.m_SpriteBatch.DrawString(Font, "Balls Isolated: " + m_WallManager.m_BallsIsolated, Shift + new Vector2(xHoz = xHoz + (Font.MeasureString("Walls Used: " + m_WallsUsed).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
                 }
                 else
                 {
-                    GameEngine.m_SpriteBatch.DrawString(Debug, "Balls Isolated: ", Shift + new Vector2(xHoz = xHoz + DrawPlaytop.X, DrawPlaytop.Y + DrawPlaytop.Height * pad), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
-                    GameEngine.m_SpriteBatch.DrawString(Debug, "Goal: ", Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Balls Isolated: " + m_WallManager.m_BallsIsolated).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
-                    GameEngine.m_SpriteBatch.DrawString(Debug, "Walls Used: ", Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Goal: " + IsolationGoal).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
-                    GameEngine.m_SpriteBatch.DrawString(Debug, "Percent Filled: ", Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Walls Used: " + m_WallsUsed).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                    GameEngine.m_SpriteBatch.DrawString(Font, "Balls Isolated: ", Shift + new Vector2(xHoz = xHoz + DrawPlaytop.X, DrawPlaytop.Y + DrawPlaytop.Height * pad), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                    GameEngine.m_SpriteBatch.DrawString(Font, "Goal: ", Shift + new Vector2(xHoz = xHoz + (Font.MeasureString("Balls Isolated: " + m_WallManager.m_BallsIsolated).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                    GameEngine.m_SpriteBatch.DrawString(Font, "Walls Used: ", Shift + new Vector2(xHoz = xHoz + (Font.MeasureString("Goal: " + IsolationGoal).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                    GameEngine.m_SpriteBatch.DrawString(Font, "Percent Filled: ", Shift + new Vector2(xHoz = xHoz + (Font.MeasureString("Walls Used: " + m_WallsUsed).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
 
 
                     xHoz = (GameEngine.m_ScreenWidth / 2) - (SUMWidth / 2);
 
-                    GameEngine.m_SpriteBatch.DrawString(Debug, "Balls Isolated: " + m_WallManager.m_BallsIsolated, Shift + new Vector2(xHoz = xHoz + DrawPlaytop.X, DrawPlaytop.Y + DrawPlaytop.Height * pad), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
-                    GameEngine.m_SpriteBatch.DrawString(Debug, "Goal: " + IsolationGoal, Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Balls Isolated: " + m_WallManager.m_BallsIsolated).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
-                    GameEngine.m_SpriteBatch.DrawString(Debug, "Walls Used: " + m_WallsUsed, Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Goal: " + IsolationGoal).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
-                    GameEngine.m_SpriteBatch.DrawString(Debug, "Percent Filled: " + String.Format("{0:0.00}", m_WallManager.m_FilledPercent) + "%", Shift + new Vector2(xHoz = xHoz + (Debug.MeasureString("Walls Used: " + m_WallsUsed).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
+                    GameEngine.m_SpriteBatch.DrawString(Font, "Balls Isolated: " + m_WallManager.m_BallsIsolated, Shift + new Vector2(xHoz = xHoz + DrawPlaytop.X, DrawPlaytop.Y + DrawPlaytop.Height * pad), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
+                    GameEngine.m_SpriteBatch.DrawString(Font, "Goal: " + IsolationGoal, Shift + new Vector2(xHoz = xHoz + (Font.MeasureString("Balls Isolated: " + m_WallManager.m_BallsIsolated).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
+                    GameEngine.m_SpriteBatch.DrawString(Font, "Walls Used: " + m_WallsUsed, Shift + new Vector2(xHoz = xHoz + (Font.MeasureString("Goal: " + IsolationGoal).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
+                    GameEngine.m_SpriteBatch.DrawString(Font, "Percent Filled: " + String.Format("{0:0.00}", m_WallManager.m_FilledPercent) + "%", Shift + new Vector2(xHoz = xHoz + (Font.MeasureString("Walls Used: " + m_WallsUsed).X + Padx), DrawPlaytop.Y + DrawPlaytop.Height * pad), Secondary, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer - 0.1f);
                 }
 
             }
@@ -1437,20 +1437,20 @@ namespace Balls
 
 
 
-                    SpriteFont Debug = GameEngine.Content.Load<SpriteFont>("Fonts//StatLongWin");
+                    SpriteFont Font = GameEngine.Content.Load<SpriteFont>("Fonts//StatLongWin");
 
                     float Padx = 0;
                     float ScreenWidthUsable = GameEngine.m_ScreenWidth - m_WidthBuffer * 2;
 
-                    float xx = m_WidthBuffer + ScreenWidthUsable / 2 - Debug.MeasureString(StringToDraw).X / 2;
+                    float xx = m_WidthBuffer + ScreenWidthUsable / 2 - Font.MeasureString(StringToDraw).X / 2;
 
-                    GameEngine.m_SpriteBatch.DrawString(Debug, StringToDraw, Shift + new Vector2(xx, GameEngine.m_ScreenHeight - (m_HeightBuffer + Debug.MeasureString(StringToDraw).Y + Padx)), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                    GameEngine.m_SpriteBatch.DrawString(Font, StringToDraw, Shift + new Vector2(xx, GameEngine.m_ScreenHeight - (m_HeightBuffer + Font.MeasureString(StringToDraw).Y + Padx)), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
                 }
             }
             else if (m_WallManager.m_DrawingLevelEnd == true && DrawWhat == 1)
             {//Draw Green description at bottom
                 float m_HeightAllocatedForStats = 0.075f;
-                SpriteFont Debug = GameEngine.Content.Load<SpriteFont>("Fonts//StatWin");
+                SpriteFont Font = GameEngine.Content.Load<SpriteFont>("Fonts//StatWin");
                 //Amount of invisiable buffer is on each side
                 //i concluded that each side is 82.2 pixels from each border. Either top, side, or bottom 82.2 / 1366 = 0.06
                 int m_WidthBuffer = (int)(GameEngine.m_ScreenWidth * 0.07);
@@ -1476,14 +1476,14 @@ namespace Balls
                 float Padx = 0;
                 float ScreenWidthUsable = GameEngine.m_ScreenWidth - m_WidthBuffer * 2;
 
-                float xx = m_WidthBuffer + ScreenWidthUsable / 2 - Debug.MeasureString(StringToDraw).X / 2;
+                float xx = m_WidthBuffer + ScreenWidthUsable / 2 - Font.MeasureString(StringToDraw).X / 2;
 
                 // The level-complete line is hidden once the tally is up, so the two do not
                 // overlap.
                 if (DisplayFinnalBonusesMode == false)
                 {
                     //Draw the string normally
-                    GameEngine.m_SpriteBatch.DrawString(Debug, StringToDraw, Shift + new Vector2(xx, GameEngine.m_ScreenHeight - (m_HeightBuffer + Debug.MeasureString(StringToDraw).Y + Padx)), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                    GameEngine.m_SpriteBatch.DrawString(Font, StringToDraw, Shift + new Vector2(xx, GameEngine.m_ScreenHeight - (m_HeightBuffer + Font.MeasureString(StringToDraw).Y + Padx)), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
                 }
             }
             else
@@ -1491,7 +1491,7 @@ namespace Balls
                 if (m_WallManager.m_Dead == true && DrawWhat == 2)
                 {//Draw green description at bottom
                     float m_HeightAllocatedForStats = 0.075f;
-                    SpriteFont Debug = GameEngine.Content.Load<SpriteFont>("Fonts//StatWin");
+                    SpriteFont Font = GameEngine.Content.Load<SpriteFont>("Fonts//StatWin");
                     //Amount of invisiable buffer is on each side
                     //i concluded that each side is 82.2 pixels from each border. Either top, side, or bottom 82.2 / 1366 = 0.06
                     int m_WidthBuffer = (int)(GameEngine.m_ScreenWidth * 0.07);
@@ -1517,10 +1517,10 @@ namespace Balls
                     float Padx = 0;
                     float ScreenWidthUsable = GameEngine.m_ScreenWidth - m_WidthBuffer * 2;
 
-                    float xx = m_WidthBuffer + ScreenWidthUsable / 2 - Debug.MeasureString(StringToDraw).X / 2;
+                    float xx = m_WidthBuffer + ScreenWidthUsable / 2 - Font.MeasureString(StringToDraw).X / 2;
 
                     //Draw the string normally
-                    GameEngine.m_SpriteBatch.DrawString(Debug, StringToDraw, Shift + new Vector2(xx, GameEngine.m_ScreenHeight - (m_HeightBuffer + Debug.MeasureString(StringToDraw).Y + Padx)), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
+                    GameEngine.m_SpriteBatch.DrawString(Font, StringToDraw, Shift + new Vector2(xx, GameEngine.m_ScreenHeight - (m_HeightBuffer + Font.MeasureString(StringToDraw).Y + Padx)), col, 0, new Vector2(0, 0), 1.0f, SpriteEffects.None, Layer);
                 }
             }
         }
