@@ -97,7 +97,7 @@ namespace Balls
             GameEngine.Content.Load<Texture2D>("Sprites//Blank"), GameEngine.m_ScreenWidth, GameEngine.m_ScreenHeight);
             m_WallManager.Clear();
 
-            Texture2D m_WallLeftTexture = GameEngine.Content.Load<Texture2D>("Sprites//Blank");
+            Texture2D WallTexture = GameEngine.Content.Load<Texture2D>("Sprites//Blank");
 
             // The walls are 0.1% of the screen size. Below 1000 pixels wide or high, the cast
             // truncates this to 0, and the 200-pixel overhang below still keeps each wall solid.
@@ -106,21 +106,21 @@ namespace Balls
             // Every wall reaches 200 pixels past its screen edge, and spans 200 past each end. A
             // ball that moves slightly outside the screen still overlaps a wall instead of
             // escaping.
-            int RoomTOLERANCEMAx = 200;//200
+            int RoomTOLERANCEMAx = 200;
 
             Color dwall = new Color(0, 0, 0);
             // This is the bottom wall. It runs from one thickness inside the screen down to 200
             // below it.
-            m_WallManager.Add(new Wall(new Rectangle((int)(-RoomTOLERANCEMAx), (int)GameEngine.m_ScreenHeight - yBorderThickness, (int)GameEngine.m_ScreenWidth + RoomTOLERANCEMAx * 2, (int)(yBorderThickness + RoomTOLERANCEMAx)), Direction.NULL, Direction.NULL, 0, m_WallLeftTexture, m_WallLeftTexture, dwall, false, false, 0));
+            m_WallManager.Add(new Wall(new Rectangle(-RoomTOLERANCEMAx, GameEngine.m_ScreenHeight - yBorderThickness, GameEngine.m_ScreenWidth + RoomTOLERANCEMAx * 2, yBorderThickness + RoomTOLERANCEMAx), Direction.NULL, Direction.NULL, 0, WallTexture, WallTexture, dwall, false, false, 0));
             // This is the top wall. It runs from 200 above the screen down to one thickness inside
             // it.
-            m_WallManager.Add(new Wall(new Rectangle((int)(-RoomTOLERANCEMAx), -RoomTOLERANCEMAx, (int)GameEngine.m_ScreenWidth + RoomTOLERANCEMAx * 2, (int)(yBorderThickness + RoomTOLERANCEMAx)), Direction.NULL, Direction.NULL, 0, m_WallLeftTexture, m_WallLeftTexture, dwall, false, false, 0));
+            m_WallManager.Add(new Wall(new Rectangle(-RoomTOLERANCEMAx, -RoomTOLERANCEMAx, GameEngine.m_ScreenWidth + RoomTOLERANCEMAx * 2, yBorderThickness + RoomTOLERANCEMAx), Direction.NULL, Direction.NULL, 0, WallTexture, WallTexture, dwall, false, false, 0));
             // This is the right wall, running from one thickness inside the screen to 200 right
             // of it.
-            m_WallManager.Add(new Wall(new Rectangle((int)GameEngine.m_ScreenWidth - xBorderThickness, -RoomTOLERANCEMAx, (int)(xBorderThickness + RoomTOLERANCEMAx), (int)GameEngine.m_ScreenHeight + RoomTOLERANCEMAx * 2), Direction.NULL, Direction.NULL, 0, m_WallLeftTexture, m_WallLeftTexture, dwall, false, false, 0));
+            m_WallManager.Add(new Wall(new Rectangle(GameEngine.m_ScreenWidth - xBorderThickness, -RoomTOLERANCEMAx, xBorderThickness + RoomTOLERANCEMAx, GameEngine.m_ScreenHeight + RoomTOLERANCEMAx * 2), Direction.NULL, Direction.NULL, 0, WallTexture, WallTexture, dwall, false, false, 0));
             // This is the left wall, running from 200 left of the screen to one thickness inside
             // it.
-            m_WallManager.Add(new Wall(new Rectangle((int)(-RoomTOLERANCEMAx), -RoomTOLERANCEMAx, (int)(xBorderThickness + RoomTOLERANCEMAx), (int)GameEngine.m_ScreenHeight + RoomTOLERANCEMAx * 2), Direction.NULL, Direction.NULL, 0, m_WallLeftTexture, m_WallLeftTexture, dwall, false, false, 0));
+            m_WallManager.Add(new Wall(new Rectangle(-RoomTOLERANCEMAx, -RoomTOLERANCEMAx, xBorderThickness + RoomTOLERANCEMAx, GameEngine.m_ScreenHeight + RoomTOLERANCEMAx * 2), Direction.NULL, Direction.NULL, 0, WallTexture, WallTexture, dwall, false, false, 0));
 
 
             int m_BallCount = 50;
@@ -440,7 +440,7 @@ namespace Balls
             Color IfTrialC = new Color(colorx, colorx, colorx, 150);
             string IfTrial = "High Scores <--Buy Full Game to Access";
 
-            Color Black = new Color(0, 0, 0);
+            Color TextColor = new Color(0, 0, 0);
 
             // Each row is drawn black, offset by -1.5 pixels, then black offset by +1.5 further
             // down. Together with the coloured copy at zero offset, this gives the text an
@@ -452,18 +452,18 @@ namespace Balls
             {
                 // Rows are centred using their width in SF even when drawn with SFPOP, so the
                 // outline copy lines up with the coloured copy.
-                GameEngine.m_SpriteBatch.DrawString(SFPOP, "Play Domination Mode", SCALEOFFSET + new Vector2(MenuPos.X - SF.MeasureString("Play Domination Mode").X / 2, MenuPos.Y), Black, 0,
+                GameEngine.m_SpriteBatch.DrawString(SFPOP, "Play Domination Mode", SCALEOFFSET + new Vector2(MenuPos.X - SF.MeasureString("Play Domination Mode").X / 2, MenuPos.Y), TextColor, 0,
                 Vector2.Zero, SCALECOMP, SpriteEffects.None, 0.9f);
 
                 // The += inside the argument moves MenuPos down one row, by the previous row's
                 // height plus 10, before the row is drawn.
-                GameEngine.m_SpriteBatch.DrawString(SFPOP, "Play Isolation Mode", SCALEOFFSET + new Vector2(MenuPos.X - SF.MeasureString("Play Isolation Mode").X / 2, MenuPos.Y += SF.MeasureString("Play Domination Mode").Y + 10), Black, 0,
+                GameEngine.m_SpriteBatch.DrawString(SFPOP, "Play Isolation Mode", SCALEOFFSET + new Vector2(MenuPos.X - SF.MeasureString("Play Isolation Mode").X / 2, MenuPos.Y += SF.MeasureString("Play Domination Mode").Y + 10), TextColor, 0,
                 Vector2.Zero, SCALECOMP, SpriteEffects.None, 0.9f);
 
                 string Name = "";
                 if (Guide.IsTrialMode == true)
                 {
-                    Black = new Color(0, 0, 0);
+                    TextColor = new Color(0, 0, 0);
                     Name = IfTrial;
                 }
                 else
@@ -472,11 +472,11 @@ namespace Balls
                 }
                 // The trial label is positioned using the width of "High Scores", so its start
                 // lines up with the full-game label and the extra text runs to the right.
-                GameEngine.m_SpriteBatch.DrawString(SF, Name, SCALEOFFSET + new Vector2(MenuPos.X - SF.MeasureString("High Scores").X / 2, MenuPos.Y += SF.MeasureString("Play Isolation Mode").Y + 10), Black, 0,
+                GameEngine.m_SpriteBatch.DrawString(SF, Name, SCALEOFFSET + new Vector2(MenuPos.X - SF.MeasureString("High Scores").X / 2, MenuPos.Y += SF.MeasureString("Play Isolation Mode").Y + 10), TextColor, 0,
                 Vector2.Zero, SCALECOMP, SpriteEffects.None, 0.9f);
 
-                Black = new Color(0, 0, 0);
-                GameEngine.m_SpriteBatch.DrawString(SF, "Exit Game", SCALEOFFSET + new Vector2(MenuPos.X - SF.MeasureString("Exit Game").X / 2, MenuPos.Y += SF.MeasureString("High Scores").Y + 10), Black, 0,
+                TextColor = new Color(0, 0, 0);
+                GameEngine.m_SpriteBatch.DrawString(SF, "Exit Game", SCALEOFFSET + new Vector2(MenuPos.X - SF.MeasureString("Exit Game").X / 2, MenuPos.Y += SF.MeasureString("High Scores").Y + 10), TextColor, 0,
                 Vector2.Zero, SCALECOMP, SpriteEffects.None, 0.9f);
 
 
@@ -484,37 +484,37 @@ namespace Balls
                 MenuPos = new Vector2(GameEngine.m_ScreenWidth / 2, LOGOV.Y + LOGOTShadow.Height + GameEngine.m_ScreenHeight * 0.05f);
 
                 // Play modes are green, and the other rows are yellow.
-                Black = new Color(0, colorx, 0);
-                GameEngine.m_SpriteBatch.DrawString(SF, "Play Domination Mode", new Vector2(MenuPos.X - SF.MeasureString("Play Domination Mode").X / 2, MenuPos.Y), Black, 0,
+                TextColor = new Color(0, colorx, 0);
+                GameEngine.m_SpriteBatch.DrawString(SF, "Play Domination Mode", new Vector2(MenuPos.X - SF.MeasureString("Play Domination Mode").X / 2, MenuPos.Y), TextColor, 0,
                 Vector2.Zero, SCALECOMP, SpriteEffects.None, 0.92f);
 
-                GameEngine.m_SpriteBatch.DrawString(SF, "Play Isolation Mode", new Vector2(MenuPos.X - SF.MeasureString("Play Isolation Mode").X / 2, MenuPos.Y += SF.MeasureString("Play Domination Mode").Y + 10), Black, 0,
+                GameEngine.m_SpriteBatch.DrawString(SF, "Play Isolation Mode", new Vector2(MenuPos.X - SF.MeasureString("Play Isolation Mode").X / 2, MenuPos.Y += SF.MeasureString("Play Domination Mode").Y + 10), TextColor, 0,
                 Vector2.Zero, SCALECOMP, SpriteEffects.None, 0.92f);
 
-                Black = new Color(colorx, colorx, 0);
+                TextColor = new Color(colorx, colorx, 0);
 
                 Name = "";
                 if (Guide.IsTrialMode == true)
                 {
-                    Black = IfTrialC;
+                    TextColor = IfTrialC;
                     Name = IfTrial;
                 }
                 else
                 {
                     Name = "High Scores";
                 }
-                GameEngine.m_SpriteBatch.DrawString(SF, Name, new Vector2(MenuPos.X - SF.MeasureString("High Scores").X / 2, MenuPos.Y += SF.MeasureString("Play Isolation Mode").Y + 10), Black, 0,
+                GameEngine.m_SpriteBatch.DrawString(SF, Name, new Vector2(MenuPos.X - SF.MeasureString("High Scores").X / 2, MenuPos.Y += SF.MeasureString("Play Isolation Mode").Y + 10), TextColor, 0,
                 Vector2.Zero, SCALECOMP, SpriteEffects.None, 0.92f);
 
-                Black = new Color(colorx, colorx, 0);
-                GameEngine.m_SpriteBatch.DrawString(SF, "Exit Game", new Vector2(MenuPos.X - SF.MeasureString("Exit Game").X / 2, MenuPos.Y += SF.MeasureString("High Scores").Y + 10), Black, 0,
+                TextColor = new Color(colorx, colorx, 0);
+                GameEngine.m_SpriteBatch.DrawString(SF, "Exit Game", new Vector2(MenuPos.X - SF.MeasureString("Exit Game").X / 2, MenuPos.Y += SF.MeasureString("High Scores").Y + 10), TextColor, 0,
                 Vector2.Zero, SCALECOMP, SpriteEffects.None, 0.92f);
 
 
 
                 ///--DRAW COMPENSATION
                 MenuPos = new Vector2(GameEngine.m_ScreenWidth / 2, LOGOV.Y + LOGOTShadow.Height + GameEngine.m_ScreenHeight * 0.05f);
-                Black = new Color(0, 0, 0);
+                TextColor = new Color(0, 0, 0);
                 SCALECOMP = 1.001f;
 
                 // Shifting left by the width of "* " keeps the words of the starred line on top of
@@ -525,7 +525,7 @@ namespace Balls
 
                  if (m_Selection == 0)
                 {
-                    GameEngine.m_SpriteBatch.DrawString(SF, "* Play Domination Mode *", SCALEOFFSET + new Vector2(MenuPos.X - SF.MeasureString("Play Domination Mode").X / 2, MenuPos.Y), Black, 0,
+                    GameEngine.m_SpriteBatch.DrawString(SF, "* Play Domination Mode *", SCALEOFFSET + new Vector2(MenuPos.X - SF.MeasureString("Play Domination Mode").X / 2, MenuPos.Y), TextColor, 0,
                     Vector2.Zero, SCALECOMP, SpriteEffects.None, 0.93f);
                 }
                 if (m_Selection == 1)
@@ -533,7 +533,7 @@ namespace Balls
                     // This row's Y is computed without changing MenuPos, and MenuPos is advanced
                     // separately below. Each selected row therefore lands on the same Y as its
                     // unstarred copy.
-                    GameEngine.m_SpriteBatch.DrawString(SF, "* Play Isolation Mode *", SCALEOFFSET + new Vector2(MenuPos.X - SF.MeasureString("Play Isolation Mode").X / 2, MenuPos.Y + SF.MeasureString("Play Domination Mode").Y + 10), Black, 0,
+                    GameEngine.m_SpriteBatch.DrawString(SF, "* Play Isolation Mode *", SCALEOFFSET + new Vector2(MenuPos.X - SF.MeasureString("Play Isolation Mode").X / 2, MenuPos.Y + SF.MeasureString("Play Domination Mode").Y + 10), TextColor, 0,
                     Vector2.Zero, SCALECOMP, SpriteEffects.None, 0.93f);
                 }
 
@@ -544,23 +544,23 @@ namespace Balls
                     Name = "";
                     if (Guide.IsTrialMode == true)
                     {
-                        Black = IfTrialC;
+                        TextColor = IfTrialC;
                         Name = IfTrial;
                     }
                     else
                     {
                         Name = "* High Scores *";
                     }
-                    GameEngine.m_SpriteBatch.DrawString(SF, Name, SCALEOFFSET + new Vector2(MenuPos.X - SF.MeasureString("High Scores").X / 2, MenuPos.Y + SF.MeasureString("Play Isolation Mode").Y + 10), Black, 0,
+                    GameEngine.m_SpriteBatch.DrawString(SF, Name, SCALEOFFSET + new Vector2(MenuPos.X - SF.MeasureString("High Scores").X / 2, MenuPos.Y + SF.MeasureString("Play Isolation Mode").Y + 10), TextColor, 0,
                     Vector2.Zero, SCALECOMP, SpriteEffects.None, 0.93f);
 
-                    Black = new Color(0, 0, 0);
+                    TextColor = new Color(0, 0, 0);
                 }
 
                 MenuPos.Y += SF.MeasureString("Play Isolation Mode").Y + 10;
                 if (m_Selection == 3)
                 {
-                    GameEngine.m_SpriteBatch.DrawString(SF, "* Exit Game *", SCALEOFFSET + new Vector2(MenuPos.X - SF.MeasureString("Exit Game").X / 2, MenuPos.Y + SF.MeasureString("High Scores").Y + 10), Black, 0,
+                    GameEngine.m_SpriteBatch.DrawString(SF, "* Exit Game *", SCALEOFFSET + new Vector2(MenuPos.X - SF.MeasureString("Exit Game").X / 2, MenuPos.Y + SF.MeasureString("High Scores").Y + 10), TextColor, 0,
                     Vector2.Zero, SCALECOMP, SpriteEffects.None, 0.93f);
                 }
 
@@ -579,64 +579,64 @@ namespace Balls
                 IfTrialC = new Color(colorx, colorx, colorx, 150);
                 IfTrial = "High Scores <--Buy Full Game to Access";
 
-                Black = new Color(0, 0, 0);
+                TextColor = new Color(0, 0, 0);
 
                 SCALECOMP = 1.001f;
                 SCALEOFFSET = new Vector2(fixfo, fixfo);
 
                
 
-                GameEngine.m_SpriteBatch.DrawString(SFPOP, "Play Domination Mode", SCALEOFFSET + new Vector2(MenuPos.X - SF.MeasureString("Play Domination Mode").X / 2, MenuPos.Y), Black, 0,
+                GameEngine.m_SpriteBatch.DrawString(SFPOP, "Play Domination Mode", SCALEOFFSET + new Vector2(MenuPos.X - SF.MeasureString("Play Domination Mode").X / 2, MenuPos.Y), TextColor, 0,
                 Vector2.Zero, SCALECOMP, SpriteEffects.None, 0.9f);
 
-                GameEngine.m_SpriteBatch.DrawString(SFPOP, "Play Isolation Mode", SCALEOFFSET + new Vector2(MenuPos.X - SF.MeasureString("Play Isolation Mode").X / 2, MenuPos.Y += SF.MeasureString("Play Domination Mode").Y + 10), Black, 0,
+                GameEngine.m_SpriteBatch.DrawString(SFPOP, "Play Isolation Mode", SCALEOFFSET + new Vector2(MenuPos.X - SF.MeasureString("Play Isolation Mode").X / 2, MenuPos.Y += SF.MeasureString("Play Domination Mode").Y + 10), TextColor, 0,
                 Vector2.Zero, SCALECOMP, SpriteEffects.None, 0.9f);
 
                 Name = "";
                 if (Guide.IsTrialMode == true)
                 {
-                    Black = new Color(0, 0, 0);
+                    TextColor = new Color(0, 0, 0);
                     Name = IfTrial;
                 }
                 else
                 {
                     Name = "High Scores";
                 }
-                GameEngine.m_SpriteBatch.DrawString(SF, Name, SCALEOFFSET + new Vector2(MenuPos.X - SF.MeasureString("High Scores").X / 2, MenuPos.Y += SF.MeasureString("Play Isolation Mode").Y + 10), Black, 0,
+                GameEngine.m_SpriteBatch.DrawString(SF, Name, SCALEOFFSET + new Vector2(MenuPos.X - SF.MeasureString("High Scores").X / 2, MenuPos.Y += SF.MeasureString("Play Isolation Mode").Y + 10), TextColor, 0,
                 Vector2.Zero, SCALECOMP, SpriteEffects.None, 0.9f);
 
-                Black = new Color(0, 0, 0);
-                GameEngine.m_SpriteBatch.DrawString(SF, "Exit Game", SCALEOFFSET + new Vector2(MenuPos.X - SF.MeasureString("Exit Game").X / 2, MenuPos.Y += SF.MeasureString("High Scores").Y + 10), Black, 0,
+                TextColor = new Color(0, 0, 0);
+                GameEngine.m_SpriteBatch.DrawString(SF, "Exit Game", SCALEOFFSET + new Vector2(MenuPos.X - SF.MeasureString("Exit Game").X / 2, MenuPos.Y += SF.MeasureString("High Scores").Y + 10), TextColor, 0,
                 Vector2.Zero, SCALECOMP, SpriteEffects.None, 0.9f);
 
 
                 ///--DRAW SELECTION
                 MenuPos = new Vector2(GameEngine.m_ScreenWidth / 2, LOGOV.Y + LOGOTShadow.Height + GameEngine.m_ScreenHeight * 0.05f);
 
-                Black = new Color(0, colorx, 0);
-                GameEngine.m_SpriteBatch.DrawString(SF, "Play Domination Mode", new Vector2(MenuPos.X - SF.MeasureString("Play Domination Mode").X / 2, MenuPos.Y), Black, 0,
+                TextColor = new Color(0, colorx, 0);
+                GameEngine.m_SpriteBatch.DrawString(SF, "Play Domination Mode", new Vector2(MenuPos.X - SF.MeasureString("Play Domination Mode").X / 2, MenuPos.Y), TextColor, 0,
                 Vector2.Zero, SCALECOMP, SpriteEffects.None, 0.92f);
 
-                GameEngine.m_SpriteBatch.DrawString(SF, "Play Isolation Mode", new Vector2(MenuPos.X - SF.MeasureString("Play Isolation Mode").X / 2, MenuPos.Y += SF.MeasureString("Play Domination Mode").Y + 10), Black, 0,
+                GameEngine.m_SpriteBatch.DrawString(SF, "Play Isolation Mode", new Vector2(MenuPos.X - SF.MeasureString("Play Isolation Mode").X / 2, MenuPos.Y += SF.MeasureString("Play Domination Mode").Y + 10), TextColor, 0,
                 Vector2.Zero, SCALECOMP, SpriteEffects.None, 0.92f);
 
-                Black = new Color(colorx, colorx, 0);
+                TextColor = new Color(colorx, colorx, 0);
 
                 Name = "";
                 if (Guide.IsTrialMode == true)
                 {
-                    Black = IfTrialC;
+                    TextColor = IfTrialC;
                     Name = IfTrial;
                 }
                 else
                 {
                     Name = "High Scores";
                 }
-                GameEngine.m_SpriteBatch.DrawString(SF, Name, new Vector2(MenuPos.X - SF.MeasureString("High Scores").X / 2, MenuPos.Y += SF.MeasureString("Play Isolation Mode").Y + 10), Black, 0,
+                GameEngine.m_SpriteBatch.DrawString(SF, Name, new Vector2(MenuPos.X - SF.MeasureString("High Scores").X / 2, MenuPos.Y += SF.MeasureString("Play Isolation Mode").Y + 10), TextColor, 0,
                 Vector2.Zero, SCALECOMP, SpriteEffects.None, 0.92f);
 
-                Black = new Color(colorx, colorx, 0);
-                GameEngine.m_SpriteBatch.DrawString(SF, "Exit Game", new Vector2(MenuPos.X - SF.MeasureString("Exit Game").X / 2, MenuPos.Y += SF.MeasureString("High Scores").Y + 10), Black, 0,
+                TextColor = new Color(colorx, colorx, 0);
+                GameEngine.m_SpriteBatch.DrawString(SF, "Exit Game", new Vector2(MenuPos.X - SF.MeasureString("Exit Game").X / 2, MenuPos.Y += SF.MeasureString("High Scores").Y + 10), TextColor, 0,
                 Vector2.Zero, SCALECOMP, SpriteEffects.None, 0.92f);
 
                 Xoffset = (int)(GameEngine.m_ScreenWidth * 0.0003f);
@@ -650,11 +650,11 @@ namespace Balls
             {
                 // On the title screen, MenuPos still holds the first row position and SCALEOFFSET
                 // is still (-1.5, -1.5). The prompt sits two line heights below that row.
-                float Xs = SF.MeasureString("Pres Start").Y * 2;
+                float PromptOffsetY = SF.MeasureString("Pres Start").Y * 2;
                 SpriteFont SFX = GameEngine.Content.Load<SpriteFont>("Fonts//PRESSTARTBIGTITTLE");
 
                 // The prompt is drawn in SFX but centred on its width in SF.
-                GameEngine.m_SpriteBatch.DrawString(SFX, "Press Start", SCALEOFFSET + new Vector2(MenuPos.X - SF.MeasureString("Press Start").X / 2, MenuPos.Y + Xs), Black, 0,
+                GameEngine.m_SpriteBatch.DrawString(SFX, "Press Start", SCALEOFFSET + new Vector2(MenuPos.X - SF.MeasureString("Press Start").X / 2, MenuPos.Y + PromptOffsetY), TextColor, 0,
                     Vector2.Zero, SCALECOMP, SpriteEffects.None, 0.9f);
             }
         }
