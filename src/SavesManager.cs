@@ -256,20 +256,20 @@ namespace Balls
                             {
                                 // Every entry in the separator array is ":", so the split is the
                                 // same as splitting on ":" alone.
-                                string[] string_array = new string[100];
+                                string[] Separators = new string[100];
                                 for (int i = 0; i < 100; i++)
                                 {
-                                    string_array[i] = ":";
+                                    Separators[i] = ":";
                                 }
 
-                                string[] sss = Data.Split(string_array, StringSplitOptions.None);
+                                string[] Pieces = Data.Split(Separators, StringSplitOptions.None);
                             
-                                sss[sss.Length - 1] = "";
+                                Pieces[Pieces.Length - 1] = "";
 
                                 Data = "";
-                                for (int i = 0; i < sss.Length; i++)
+                                for (int i = 0; i < Pieces.Length; i++)
                                 {
-                                    Data += sss[i] + ":";
+                                    Data += Pieces[i] + ":";
                                 }
                             }
                             else
@@ -372,19 +372,19 @@ namespace Balls
             // and the method returns null.
             string Data = GetHighScoreData();
 
-             string[] string_array = new string[100];
+             string[] Separators = new string[100];
              for (int i = 0; i < 100; i++)
              {
-                 string_array[i] = ":";
+                 Separators[i] = ":";
              }
              
-             string[] sss = Data.Split(string_array, StringSplitOptions.RemoveEmptyEntries);
+             string[] Pieces = Data.Split(Separators, StringSplitOptions.RemoveEmptyEntries);
              List<string> Strings = new List<string>();
 
 
-             for (int i = 0; i < sss.Length; i++)
+             for (int i = 0; i < Pieces.Length; i++)
              {
-                 Strings.Add(sss[i]);
+                 Strings.Add(Pieces[i]);
              }
              List<int> IndexsToRemove = new List<int>();
              // Pieces made only of spaces, such as the header's padding, are collected here so
@@ -409,7 +409,7 @@ namespace Balls
 
              // Compacts the list; the removal indexes are in ascending order because they were
              // collected in one forward pass.
-             sss = new string[sss.Length - IndexsToRemove.Count];
+             Pieces = new string[Pieces.Length - IndexsToRemove.Count];
              int HighScoreStringLoaded = -1;
              bool ShouldSkip = false;
              for (int i = 0; i < Strings.Count; i++)
@@ -428,18 +428,18 @@ namespace Balls
                  }
                  else
                  {
-                     sss[++HighScoreStringLoaded] = Strings[i];
+                     Pieces[++HighScoreStringLoaded] = Strings[i];
                  }
                  
              }
 
-             if (sss.Length == 0)
+             if (Pieces.Length == 0)
              {
                  return null;
              }
 
-               // Index 0 holds the header session number, so records start at sss[1].
-               HighScoreDataPack[] HighScores = new HighScoreDataPack[(sss.Length) - 1];
+               // Index 0 holds the header session number, so records start at Pieces[1].
+               HighScoreDataPack[] HighScores = new HighScoreDataPack[(Pieces.Length) - 1];
 
                for (int i = 0; i < HighScores.Length; i++)
                {
@@ -449,17 +449,17 @@ namespace Balls
                    int  Level = 0;
                    int TimeRepeate = 0;
                    int Score = 0;
-                   bool LastLonger = false;
+                   bool IsIsolation = false;
                    int SessionID = 0;
 
-                   string_array = new string[100];
+                   Separators = new string[100];
                    for (int j = 0; j < 100; j++)
                    {
-                       string_array[j] = ";";
+                       Separators[j] = ";";
                    }
 
                    
-                   string[] Results = sss[(i+1)].Split(string_array, StringSplitOptions.RemoveEmptyEntries);
+                   string[] Results = Pieces[(i+1)].Split(Separators, StringSplitOptions.RemoveEmptyEntries);
 
 
                    // Fields are positional: session;name;level;repeats;score;mode. A record with
@@ -471,16 +471,16 @@ namespace Balls
                    Score = (int)Convert.ToDecimal(Results[4]);
                    int GameType = (int)Convert.ToDecimal(Results[5]);
                    
-                   // A mode of 0 maps to LastLonger false; any other value maps to true.
+                   // A mode of 0 maps to IsIsolation false; any other value maps to true.
                    if (GameType == 0)
                    {
-                       LastLonger = false;
+                       IsIsolation = false;
                    }
                    else
                    {
-                       LastLonger = true;
+                       IsIsolation = true;
                    }
-                    HighScores[i] = new HighScoreDataPack(Name, Level, Score, TimeRepeate, LastLonger, SessionID);
+                    HighScores[i] = new HighScoreDataPack(Name, Level, Score, TimeRepeate, IsIsolation, SessionID);
                }
 
                return HighScores;
