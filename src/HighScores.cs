@@ -216,41 +216,41 @@ namespace Balls
                 pos = LineY * i + LastLineY;
 
                 string rank = (i+1).ToString() + ".";
-                string Text = m_HighScores[i].Name;
-                string Text2 = "";
+                string NameText = m_HighScores[i].Name;
+                string ModeText = "";
                 if (!m_HighScores[i].Mode)
                 {
-                    Text2 = "Domination";
+                    ModeText = "Domination";
                 }
                 else
                 {
-                    Text2 = "Isolation";
+                    ModeText = "Isolation";
                 }
                 // The placeholder row shows no mode text.
                 if (m_HighScores[i].Name == "No High Scores For This Xbox Profile")
                 {
-                    Text2 = "";
+                    ModeText = "";
                 }
 
-                string Text3 = m_HighScores[i].LevelReached.ToString();
-                string Text4 = m_HighScores[i].Score.ToString();
-                string Text5 = m_HighScores[i].Restarts.ToString();
+                string LevelText = m_HighScores[i].LevelReached.ToString();
+                string ScoreText = m_HighScores[i].Score.ToString();
+                string RestartsText = m_HighScores[i].Restarts.ToString();
 
                 // Each value is centred under its header: half the header width minus half the
                 // value width, added to the header's X. Names stay left-aligned.
                 float centreHighScoreRank = (RankOffSet / 2) - (smallFont.MeasureString(rank).X / 2);
-                float centreHighScoreMode = (ModeOffSet / 2) - (smallFont.MeasureString(Text2).X / 2);
-                float centreHighScoreLevel = (LevelOffSet / 2) - (smallFont.MeasureString(Text3).X / 2);
-                float centreHighScoreScore = (ScoreOffSet / 2) - (smallFont.MeasureString(Text4).X / 2);
-                float centreHighScoreRestarts = (RestartsOffSet / 2) - (smallFont.MeasureString(Text5).X / 2);
+                float centreHighScoreMode = (ModeOffSet / 2) - (smallFont.MeasureString(ModeText).X / 2);
+                float centreHighScoreLevel = (LevelOffSet / 2) - (smallFont.MeasureString(LevelText).X / 2);
+                float centreHighScoreScore = (ScoreOffSet / 2) - (smallFont.MeasureString(ScoreText).X / 2);
+                float centreHighScoreRestarts = (RestartsOffSet / 2) - (smallFont.MeasureString(RestartsText).X / 2);
 
                 GameEngine.m_SpriteBatch.DrawString(smallFont, rank, new Vector2(centreHighScoreRank + RankPos.X, pos), DarkColor, 0, Vector2.Zero, 1.0f, SpriteEffects.None, 1.0f);
-                GameEngine.m_SpriteBatch.DrawString(smallFont, Text, new Vector2(NamePos.X, pos), DarkColor, 0, Vector2.Zero, 1.0f, SpriteEffects.None, 1.0f);
-                GameEngine.m_SpriteBatch.DrawString(smallFont, Text2, new Vector2(centreHighScoreMode + ModePos.X, pos), DarkColor, 0, Vector2.Zero, 1.0f, SpriteEffects.None, 1.0f);
+                GameEngine.m_SpriteBatch.DrawString(smallFont, NameText, new Vector2(NamePos.X, pos), DarkColor, 0, Vector2.Zero, 1.0f, SpriteEffects.None, 1.0f);
+                GameEngine.m_SpriteBatch.DrawString(smallFont, ModeText, new Vector2(centreHighScoreMode + ModePos.X, pos), DarkColor, 0, Vector2.Zero, 1.0f, SpriteEffects.None, 1.0f);
 
-                GameEngine.m_SpriteBatch.DrawString(smallFont, Text3, new Vector2(centreHighScoreLevel + LevelPos.X, pos), DarkColor, 0, Vector2.Zero, 1.0f, SpriteEffects.None, 1.0f);
-                GameEngine.m_SpriteBatch.DrawString(smallFont, Text4, new Vector2(centreHighScoreScore + ScorePos.X, pos), DarkColor, 0, Vector2.Zero, 1.0f, SpriteEffects.None, 1.0f);
-                GameEngine.m_SpriteBatch.DrawString(smallFont, Text5, new Vector2(centreHighScoreRestarts + RestartsPos.X, pos), DarkColor, 0, Vector2.Zero, 1.0f, SpriteEffects.None, 1.0f);
+                GameEngine.m_SpriteBatch.DrawString(smallFont, LevelText, new Vector2(centreHighScoreLevel + LevelPos.X, pos), DarkColor, 0, Vector2.Zero, 1.0f, SpriteEffects.None, 1.0f);
+                GameEngine.m_SpriteBatch.DrawString(smallFont, ScoreText, new Vector2(centreHighScoreScore + ScorePos.X, pos), DarkColor, 0, Vector2.Zero, 1.0f, SpriteEffects.None, 1.0f);
+                GameEngine.m_SpriteBatch.DrawString(smallFont, RestartsText, new Vector2(centreHighScoreRestarts + RestartsPos.X, pos), DarkColor, 0, Vector2.Zero, 1.0f, SpriteEffects.None, 1.0f);
             }
 
 
