@@ -73,7 +73,7 @@ namespace Balls
             {
                 for (int y = 0; y < 15; y++)
                 {
-                    GameEngine.m_SpriteBatch.Draw(TileSprite, new Rectangle(x * TileSprite.Width, y * TileSprite.Height, TileSprite.Width, TileSprite.Height), new Rectangle?(new Rectangle(0, 0, TileSprite.Width, TileSprite.Height)), Color.White, 0f, Vector2.Zero, SpriteEffects.None, 0f);
+                    GameEngine.m_SpriteBatch.Draw(TileSprite, new Rectangle(x * TileSprite.Width, y * TileSprite.Height, TileSprite.Width, TileSprite.Height), new Rectangle(0, 0, TileSprite.Width, TileSprite.Height), Color.White, 0f, Vector2.Zero, SpriteEffects.None, 0f);
                 }
 
             }
@@ -87,7 +87,7 @@ namespace Balls
             DrawBackGround(GameEngine);
             
             // Depth 1 puts the full-screen image above the tiles drawn at depth 0.
-            GameEngine.m_SpriteBatch.Draw(spr, new Rectangle(0, 0, GameEngine.m_ScreenWidth, GameEngine.m_ScreenHeight), new Rectangle?(spr.Bounds), Color.White, 0f, Vector2.Zero, SpriteEffects.None, 1f);
+            GameEngine.m_SpriteBatch.Draw(spr, new Rectangle(0, 0, GameEngine.m_ScreenWidth, GameEngine.m_ScreenHeight), spr.Bounds, Color.White, 0f, Vector2.Zero, SpriteEffects.None, 1f);
 
         }
         public override void UpdateState(ref Engine GameEngine,  GameTime gameTime)

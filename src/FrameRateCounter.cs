@@ -44,10 +44,10 @@ namespace Balls
         {
             // The count is taken in Draw, so the figure measures drawn frames, not updates.
             ++this.frameCounter;
-            string trial = string.Format ("fps: {0}",this.frameRate);
+            string fps = string.Format ("fps: {0}",this.frameRate);
 
 
-            Debug.Draw(spriteBatch, trial, false);
+            Debug.Draw(spriteBatch, fps, false);
 
         }
     }
