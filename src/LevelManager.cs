@@ -68,7 +68,7 @@ namespace Balls
 
             // This overrides the branch above. The ball count is level/1.9 truncated, plus one.
             // Level 0 gives 1 ball, level 2 gives 2, and level 4 gives 3.
-            AmountOfBalls = (int)((float)m_CurrentLevel / 1.9f);
+            AmountOfBalls = (int)(m_CurrentLevel / 1.9f);
             AmountOfBalls += 1;
 
             #endregion
@@ -82,7 +82,7 @@ namespace Balls
                float YVel = 0;
                // This is true when the previous level had the same ball count. Such repeat levels
                // get faster balls, 1.8 to 2.8 per axis, instead of 0.9 to 2.4.
-               if (((int)((float)(m_CurrentLevel - 1) / 1.9f)) == (int)((float)m_CurrentLevel / 1.9f))
+               if (((int)((m_CurrentLevel - 1) / 1.9f)) == (int)(m_CurrentLevel / 1.9f))
                {
 
                    XVel = (float)(m_Rand.NextDouble()) + 1 + 0.8f;
@@ -176,7 +176,7 @@ namespace Balls
         /// <summary>
         /// Jumps straight to a given level, for example when resuming a saved session.
         /// </summary>
-        public void SetLeve(WallManager wallManager, int Level)
+        public void SetLevel(WallManager wallManager, int Level)
         {
             m_CurrentLevel = Level;
             wallManager.Reset(m_ScreenWidth, m_ScreenHeight);

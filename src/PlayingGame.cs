@@ -146,11 +146,11 @@ namespace Balls
             if (StartLevelAtThis >= 1)
             {
                 //Start where ever the base level was set
-                m_LevelManager.SetLeve(m_WallManager, StartLevelAtThis);
+                m_LevelManager.SetLevel(m_WallManager, StartLevelAtThis);
             }
             else
             {
-                m_LevelManager.SetLeve(m_WallManager, 1);
+                m_LevelManager.SetLevel(m_WallManager, 1);
             }
         }
 

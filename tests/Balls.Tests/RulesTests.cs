@@ -145,12 +145,12 @@ namespace Balls.Tests
             int[] balls = { 1, 1, 2, 2, 3, 3, 4 };
             for (int level = 0; level < balls.Length; level++)
             {
-                levels.SetLeve(board, level);
+                levels.SetLevel(board, level);
                 Assert.Equal(balls[level], board.m_Balls.Count);
                 Assert.Equal(balls[level] + 1, board.m_LivesLeft);
             }
 
-            levels.SetLeve(board, 4);
+            levels.SetLevel(board, 4);
             Assert.False(levels.AdvanceLevel(board, E));
             Assert.True(levels.AdvanceLevel(board, E));
             Assert.Equal(6, levels.m_CurrentLevel);
