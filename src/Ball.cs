@@ -28,7 +28,6 @@ namespace Balls
             m_Color = color;
 
             m_Sprite = Sprite;
-            m_BoundingRect = Start;
             m_Active = true;
 
             List<Vector2> verts = new List<Vector2>();
@@ -77,10 +76,10 @@ namespace Balls
             Vector2 br = new Vector2(float.MinValue, float.MinValue);
             for (int i = 0; i < m_CollisionObject.m_Vertices.Count; i++)
             {
-                if (m_CollisionObject.m_Vertices[i].X > br.X) br.X = (float)m_CollisionObject.m_Vertices[i].X;
-                if (m_CollisionObject.m_Vertices[i].Y > br.Y) br.Y = (float)m_CollisionObject.m_Vertices[i].Y;
-                if (m_CollisionObject.m_Vertices[i].X < tl.X) tl.X = (float)m_CollisionObject.m_Vertices[i].X;
-                if (m_CollisionObject.m_Vertices[i].Y < tl.Y) tl.Y = (float)m_CollisionObject.m_Vertices[i].Y;
+                if (m_CollisionObject.m_Vertices[i].X > br.X) br.X = m_CollisionObject.m_Vertices[i].X;
+                if (m_CollisionObject.m_Vertices[i].Y > br.Y) br.Y = m_CollisionObject.m_Vertices[i].Y;
+                if (m_CollisionObject.m_Vertices[i].X < tl.X) tl.X = m_CollisionObject.m_Vertices[i].X;
+                if (m_CollisionObject.m_Vertices[i].Y < tl.Y) tl.Y = m_CollisionObject.m_Vertices[i].Y;
             }
             float x1 = tl.X;
             float y1 = tl.Y;

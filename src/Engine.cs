@@ -70,8 +70,6 @@ namespace Balls
 
 
 
-            m_ScreenHeight = 730;
-            m_ScreenWidth = 1280;
             // The values are read back from the graphics manager afterwards, so the fields always
             // match the back buffer size that was requested.
             m_Graphics.PreferredBackBufferWidth = m_ScreenWidth;

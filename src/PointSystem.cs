@@ -52,8 +52,7 @@ namespace Balls
             for (int i = 0; i < m_Points.Count; i++)
             {
                 // Only the first font is used, so the list needs at least one entry.
-                int fontnum = 0;
-                m_Points[i].Draw(spriteBatch, m_PossibleFonts[fontnum]);
+                m_Points[i].Draw(spriteBatch, m_PossibleFonts[0]);
             }
         }
     }

@@ -21,7 +21,6 @@ namespace Balls
       m_Value = points;
       m_Position = Position;
       m_Color = col;
-      m_Value = points;
       m_Speed = speed;
       m_CurrentLife = StartLife;
       m_Decay = Decay;

@@ -43,7 +43,6 @@ namespace Balls
             m_Wall = Start;
             m_Color = color;
             m_Sprite = Sprite;
-            m_Wall = Start;
             m_Speed = speed;
             m_DirectionOne = directionOne;
             m_DirectionTwo = directionTwo;
