@@ -165,7 +165,7 @@ namespace Balls
             m_OnDeckSongs.Add(m_Content.Load<Song>("Sounds/ballsNwalls07"));
             m_OnDeckSongs.Add(m_Content.Load<Song>("Sounds/ballsNwalls09"));
             int Count = m_OnDeckSongs.Count;
-            List<Song> Temp = new List<Song>();
+            List<Song> Shuffled = new List<Song>();
             for (int i = 0; i < Count; i++)
             {
                 // The range shrinks as songs are removed, so each song is picked once.
@@ -173,9 +173,9 @@ namespace Balls
                 Song Next = m_OnDeckSongs[RandomNum];
                 
                     m_OnDeckSongs.Remove(Next);
-                    Temp.Add(Next);    
+                    Shuffled.Add(Next);    
             }
-            m_OnDeckSongs = Temp;
+            m_OnDeckSongs = Shuffled;
             m_OnDeckSongs.Add(m_Content.Load<Song>("Sounds/ballsNwalls08"));
         }
 

@@ -446,8 +446,8 @@ namespace Balls
             // down. Together with the coloured copy at zero offset, this gives the text an
             // outline.
             float SCALECOMP = 1.001f;
-            float fixfo = 1.5f;
-            Vector2 SCALEOFFSET = new Vector2(-fixfo, -fixfo);
+            float OutlineOffset = 1.5f;
+            Vector2 SCALEOFFSET = new Vector2(-OutlineOffset, -OutlineOffset);
             if (FirstRun == false)
             {
                 // Rows are centred using their width in SF even when drawn with SFPOP, so the
@@ -519,9 +519,9 @@ namespace Balls
 
                 // Shifting left by the width of "* " keeps the words of the starred line on top of
                 // the unstarred text underneath.
-                Vector2 EXCUSTOMSIZE = SF.MeasureString("* ");
+                Vector2 StarSize = SF.MeasureString("* ");
 
-                 SCALEOFFSET = new Vector2(-fixfo-EXCUSTOMSIZE.X, -fixfo);
+                 SCALEOFFSET = new Vector2(-OutlineOffset-StarSize.X, -OutlineOffset);
 
                  if (m_Selection == 0)
                 {
@@ -582,7 +582,7 @@ namespace Balls
                 TextColor = new Color(0, 0, 0);
 
                 SCALECOMP = 1.001f;
-                SCALEOFFSET = new Vector2(fixfo, fixfo);
+                SCALEOFFSET = new Vector2(OutlineOffset, OutlineOffset);
 
                
 
